@@ -1,0 +1,162 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Xml.Serialization;
+
+namespace Common.Settings
+{
+    /// <summary>
+    /// SettingsPage base class
+    /// Encapsulates the group of settings (config) for something that can be presented in SettingsPanel.
+    /// Implements widely implemented event sources PropertyChanged.
+    /// Extended with SettingChanged event source. This event source does not require the setters to run each time, and has some bonus arguments.
+    /// </summary>
+    [DefaultEvent(nameof(SettingChanged))]
+    public abstract class SettingsPage : INotifyPropertyChanged
+    {
+        /// <summary>
+        /// Used for SettingsDisplay grouping by derived classes.
+        /// </summary>
+        [Browsable(false), EditorBrowsable(EditorBrowsableState.Never), XmlIgnore]
+        public abstract string SettingsDefaultGroupName { get; }
+
+        /// <summary>
+        /// Used for SettingsDisplay item names by derived classes.
+        /// </summary>
+        [Browsable(false), EditorBrowsable(EditorBrowsableState.Never), XmlIgnore]
+        public abstract string SettingsDefaultDisplayName { get; }
+
+        /// <summary>
+        /// Unique Identifier for this instance of the settings group.
+        /// Used to recall the settings from disk, and redisplay them on request.
+        /// </summary>
+        [Browsable(false), EditorBrowsable(EditorBrowsableState.Never), XmlAttribute]
+        public string SettingsID { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Create a new SettingsPage.
+        /// Initializes the internal memory of what name and group name to use.
+        /// </summary>
+        public SettingsPage()
+        {
+            // The type name is the default id; RequestSettingsPage overwrites it with the
+            // requested id.
+            SettingsID = GetType().Name;
+        }
+
+        /// <summary>
+        /// All settings have changed.
+        /// This trigger is used when a SettingsPage needs to preform Initialization for settings.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// A single setting has changed
+        /// This trigger is used to watch for a single setting.
+        /// </summary>
+        public event EventHandler<SettingChangedEventArgs> SettingChanged;
+
+        /// <summary>
+        /// Register for PropertyChanged when a specific setting is changed.
+        /// </summary>
+        /// <param name="SettingName"></param>
+        protected void OnPropertyChanged(string SettingName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(SettingName));
+        }
+
+        /// <summary>
+        /// Register for SettingChanged. This event includes additional information about the setting.
+        /// </summary>
+        /// <param name="SettingName"></param>
+        /// <param name="OldValue"></param>
+        /// <param name="NewValue"></param>
+        protected void OnSettingChanged(string SettingName, object OldValue, object NewValue, bool ManualTrigger)
+        {
+            // ManualTrigger lets listeners tell a resync apart from a real edit, for example to
+            // skip saving.
+            SettingChanged?.Invoke(this, new SettingChangedEventArgs { SettingName = SettingName, NewValue = NewValue, OldValue = OldValue, ManualTrigger = ManualTrigger });
+        }
+
+        /// <summary>
+        /// Only trigger events if setting value has really changed.
+        /// This prevents redundant save cycles and UI draws.
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="propertyValue"></param>
+        /// <param name="newValue"></param>
+        /// <param name="SettingName"></param>
+        protected void UpdateSetting<T>(ref T propertyValue, T newValue, [CallerMemberName] string SettingName = "")
+        {
+            // Equals is the static object.Equals, so value types are boxed and two nulls count as
+            // equal, which raises no events.
+            if (Equals(propertyValue, newValue))
+            {
+                return;
+            }
+            // The backing field is updated before either event fires, so handlers reading the
+            // property already see the new value.
+            T oldValue = propertyValue; propertyValue = newValue;
+            // PropertyChanged fires before SettingChanged; a listener on SettingChanged that saves
+            // to disk runs last.
+            OnPropertyChanged(SettingName);
+            OnSettingChanged(SettingName, oldValue, propertyValue, false);
+        }
+
+        /// <summary>
+        /// Manually trigger SettingChanged events for a particular named setting property.
+        /// </summary>
+        /// <param name="SettingName"></param>
+        /// <param name="OnlyIfDifferent">Don't trigger if the setting has a default value and it's value is equal to the default value.</param>
+        public void ManuallyTriggerSettingChanged(string SettingName, bool OnlyIfDifferent)
+        {
+            PropertyInfo prop = GetType().GetProperty(SettingName);
+            if (prop == null)
+            {
+                return;
+            }
+
+            if (!prop.CanWrite || !prop.CanRead)
+            {
+                return;
+            }
+
+            // Without a DefaultValueAttribute the old value is null, so OnlyIfDifferent only skips
+            // properties whose current value is also null.
+            object OldValue = prop.GetCustomAttributes(true).OfType<DefaultValueAttribute>().FirstOrDefault()?.Value ?? null;
+            object NewValue = prop.GetValue(this);
+            // When the value equals its declared default, nothing fires.
+            if (OnlyIfDifferent && Equals(OldValue, NewValue))
+            {
+                return;
+            }
+
+            OnSettingChanged(SettingName, OldValue, NewValue, true);
+        }
+
+        /// <summary>
+        /// Manually trigger SettingsChanged events for all setting properties.
+        /// </summary>
+        /// <param name="OnlyIfDifferent">Don't trigger if the setting has a default value and it's value is equal to the default value.</param>
+        public void ManuallyTriggerSettingChanged(bool OnlyIfDifferent)
+        {
+            PropertyInfo[] props = GetType().GetProperties();
+            if (props == null)
+            {
+                return;
+            }
+
+            foreach (PropertyInfo prop in props)
+            {
+                // Read-only properties such as the abstract display names are skipped, so only
+                // writable settings are reported.
+                if (prop.CanWrite && prop.CanRead)
+                {
+                    ManuallyTriggerSettingChanged(prop.Name, OnlyIfDifferent);
+                }
+            }
+        }
+    }
+}
