@@ -1,7 +1,6 @@
 using System;
-using Crossfire.Protocols;
 
-namespace Crossfire.Managers
+namespace CrossfireCore.Managers
 {
     /// <summary>
     /// Describes a change to the open/close state of a container.

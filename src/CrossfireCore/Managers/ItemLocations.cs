@@ -1,0 +1,9 @@
+namespace CrossfireCore.Managers
+{
+    public enum ItemLocations
+    {
+        Unknown,
+        Player,
+        Ground,
+    }
+}
