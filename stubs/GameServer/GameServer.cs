@@ -15,7 +15,7 @@ namespace StandInServer
         private readonly List<Session> _Sessions = new List<Session>();
 
         public World World { get; } = new World();
-        public int Port => ((IPEndPoint)_Listener.LocalEndpoint).Port;
+        public int Port { get; private set; }
 
         public GameServer(int port)
         {
@@ -25,6 +25,7 @@ namespace StandInServer
         public void Start()
         {
             _Listener.Start();
+            Port = ((IPEndPoint)_Listener.LocalEndpoint).Port;
             new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer" }.Start();
         }
 

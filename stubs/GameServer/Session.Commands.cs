@@ -87,7 +87,7 @@ namespace StandInServer
             Send(p);
         }
 
-        private void SetStatFlag(int flag, bool on)
+        private void SetStatFlag(long flag, bool on)
         {
             Stats[StatFlags] = on ? Stats[StatFlags] | flag : Stats[StatFlags] & ~flag;
             SendStats(StatFlags);

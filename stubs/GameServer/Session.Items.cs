@@ -117,6 +117,11 @@ namespace StandInServer
                     }
                     else
                     {
+                        ItemData wielded = item.Kind == "weapon" ? Items.FirstOrDefault(x => x != item && x.Kind == "weapon" && x.Location == World.PlayerTag && (x.Flags & Applied) != 0) : null;
+                        if (wielded != null)
+                            ApplyItem(wielded);
+                        if (wielded != null && (wielded.Flags & Applied) != 0)
+                            return;
                         item.Flags |= item.Kind == "weapon" ? 2 : 3;
                         Message(0, 13, 1, $"You {(item.Kind == "weapon" ? "wield" : "wear")} the {item.Name}.");
                     }
