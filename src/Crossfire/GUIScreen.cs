@@ -18,7 +18,7 @@ namespace Crossfire
     {
         #region
         /// <summary>
-        /// Update and Draw branch on this once per frame. ENTER_NAME has no behaviour here.
+        /// Update and Draw branch on this once per frame.
         /// </summary>
         public enum GUIState
         {
@@ -173,6 +173,7 @@ namespace Crossfire
         private Sprite mStatsBoardSprite;
 
         private Sprite mEnterNameBoardSprite;
+        private KeyboardInput mKeyboardInput;
 
         private Sprite mCreditsSprite;
         private Sprite mCreditsBackButtonSprite;
@@ -753,8 +754,8 @@ namespace Crossfire
             else if (mGUIState == GUIState.HIGHSCORE)
             {
                 // mMainMenuState shows how the screen was reached: HIGHSCORE from the main menu,
-                // START after a run through the stat board. The save file is loaded again on every
-                // frame while the screen is shown.
+                // START after a run through the stat board and name entry. The save file is loaded
+                // again on every frame while the screen is shown.
                 if (mMainMenuState == MainMenuState.HIGHSCORE)
                 {
                     mHighscoreState = HighscoreState.VIEW_HIGHSCORE;
@@ -787,14 +788,26 @@ namespace Crossfire
                 if (Game1.mCurrentKeyboardState.IsKeyDown(Keys.Enter) && !Game1.mPreviousKeyboardState.IsKeyDown(Keys.Enter)
                     || Game1.mCurrentGamePadState.Buttons.A == ButtonState.Pressed && Game1.mPreviousGamePadState.Buttons.A != ButtonState.Pressed)
                 {
-                    // The stat board always leads to the high score board. After a run
-                    // mMainMenuState is still START here, so that board opens in enter mode.
-                    mGUIState = GUIState.HIGHSCORE;
+                    // The stat board always leads to name entry, then the high score board. After a
+                    // run mMainMenuState is still START here, so that board opens in enter mode.
+                    mGUIState = GUIState.ENTER_NAME;
+                    mKeyboardInput = new KeyboardInput();
                     SoundManager.PlaySFX("menu_back");
                 } 
             }
             else if (mGUIState == GUIState.ENTER_NAME)
             {
+                mKeyboardInput.Update(gameTime);
+
+                // Enter stores the run's score once, under the name typed so far.
+                if (Game1.mCurrentKeyboardState.IsKeyDown(Keys.Enter) && !Game1.mPreviousKeyboardState.IsKeyDown(Keys.Enter)
+                    || Game1.mCurrentGamePadState.Buttons.A == ButtonState.Pressed && Game1.mPreviousGamePadState.Buttons.A != ButtonState.Pressed)
+                {
+                    SaveFileManager.LoadFile();
+                    SaveFileManager.SaveHighScore(mKeyboardInput.Text);
+                    mGUIState = GUIState.HIGHSCORE;
+                    SoundManager.PlaySFX("menu_accept");
+                }
             }
             else if (mGUIState == GUIState.COMIC_STRIP)
             {
@@ -1051,6 +1064,11 @@ namespace Crossfire
                 Game1.spriteBatch.DrawString(Game1.mGunplayFont, " " + Level.mArmorUpGrabbed, new Vector2(780, 474), Color.White);
                 Game1.spriteBatch.DrawString(Game1.mGunplayFont, " " + Level.mResurrectionUsed, new Vector2(780, 506), Color.White);
                               
+            }
+            else if (mGUIState == GUIState.ENTER_NAME)
+            {
+                mEnterNameBoardSprite.Draw(mEnterNameBoardPos);
+                Game1.spriteBatch.DrawString(Game1.mGunplayFont, mKeyboardInput.Text, mEnterNameBoardPos + new Vector2(20, 40), Color.Black);
             }
             else if (mGUIState == GUIState.COMIC_STRIP)
             {

@@ -45,8 +45,8 @@ namespace Crossfire
         /// </summary>
         public static Random mRandom = new Random();
         /// <summary>
-        /// Set elsewhere; while true, every Update reloads the save file and saves the high score
-        /// again.
+        /// Set by Level when a run ends; while true, Update moves play on to the stat board. The
+        /// high score is stored once, when the name is entered.
         /// </summary>
         public static bool mGameOver = false;
         /// <summary>
@@ -219,11 +219,8 @@ namespace Crossfire
                 Level.mPlayer.mPosition = new Vector2(550.0f, 360.0f);
             }
 
-            // This runs on every frame while mGameOver stays true, not once.
             if (mGameOver)
             {
-                SaveFileManager.LoadFile();
-                SaveFileManager.SaveHighScore();
                 // Only moves to the score board from INGAME, so a pause or menu state is kept.
                 if (mGUIScreen.mGUIState == GUIScreen.GUIState.INGAME)
                 {

@@ -16,6 +16,7 @@ namespace Crossfire
     class KeyboardInput
     {
         private string text = "";
+        public string Text { get { return text; } }
 
         /// <summary>
         /// Order sets priority: Update handles only the first released key found, so releases in

@@ -125,7 +125,7 @@ namespace Crossfire
         }
 
         // OnGameOver
-        public static void SaveHighScore()
+        public static void SaveHighScore(string playerName)
         {
             // Get(limited) highest position
             int highestPos = -1;
@@ -157,7 +157,7 @@ namespace Crossfire
                     --i;
                 }
 
-                mData.mPlayerName[highestPos] = "Player";
+                mData.mPlayerName[highestPos] = playerName;
                 mData.mScore[highestPos] = Level.mScore;
 
                 // Save
