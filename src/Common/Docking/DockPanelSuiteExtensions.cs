@@ -6,13 +6,14 @@ namespace Common.Docking
     public static class DockPanelSuiteExtensions
     {
         /// <summary>
-        /// Replaces the content's pane with one built by the panel theme's pane factory.
+        /// Replaces the content's pane with one built by the panel theme's pane factory. Unless
+        /// show is set, the content stays hidden in its new pane until it is shown.
         /// </summary>
-        public static void FloatAt(this IDockContent Content, DockPanel DockPanel, Rectangle floatWindowBounds, bool show)
+        public static void FloatAt(this IDockContent Content, DockPanel DockPanel, Rectangle floatWindowBounds, bool show = false)
         {
             Content.DockHandler.Pane = DockPanel.Theme.Extender.DockPaneFactory.CreateDockPane(Content, floatWindowBounds, show);
         }
-        public static void DockTo(this IDockContent Content, DockPanel DockPanel, DockState visibleState, bool show)
+        public static void DockTo(this IDockContent Content, DockPanel DockPanel, DockState visibleState, bool show = false)
         {
             Content.DockHandler.Pane = DockPanel.Theme.Extender.DockPaneFactory.CreateDockPane(Content, visibleState, show);
         }

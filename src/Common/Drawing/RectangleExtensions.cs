@@ -67,5 +67,45 @@ namespace Common.Drawing
         }
 
         public static Rectangle AlignInside(this Rectangle SrcRect, Rectangle DestRect, ContentAlignment Alignmment) => Rectangle.Round(((RectangleF)SrcRect).AlignInside((RectangleF)DestRect, Alignmment));
+
+        /// <summary>
+        /// Moves each edge inwards by the given amount, changing the rectangle in place.
+        /// </summary>
+        public static void Shrink(this ref Rectangle r, int left = 0, int top = 0, int right = 0, int bottom = 0)
+        {
+            r = Rectangle.FromLTRB(r.Left + left, r.Top + top, r.Right - right, r.Bottom - bottom);
+        }
+
+        /// <summary>
+        /// The Slice methods return the part cut off one side and give the rest through remainder;
+        /// the Percent ones cut a fraction (0.25f is a quarter) of the width or height.
+        /// </summary>
+        public static Rectangle SliceLeft(this Rectangle r, int sliceSize, out Rectangle remainder)
+        {
+            remainder = Rectangle.FromLTRB(r.Left + sliceSize, r.Top, r.Right, r.Bottom);
+            return new Rectangle(r.X, r.Y, sliceSize, r.Height);
+        }
+
+        public static Rectangle SliceRight(this Rectangle r, int sliceSize, out Rectangle remainder)
+        {
+            remainder = Rectangle.FromLTRB(r.Left, r.Top, r.Right - sliceSize, r.Bottom);
+            return Rectangle.FromLTRB(r.Right - sliceSize, r.Top, r.Right, r.Bottom);
+        }
+
+        public static Rectangle SliceLeftPercent(this Rectangle r, float slicePercent, out Rectangle remainder) => r.SliceLeft((int)(r.Width * slicePercent), out remainder);
+
+        public static Rectangle SliceTopPercent(this Rectangle r, float slicePercent, out Rectangle remainder)
+        {
+            int height = (int)(r.Height * slicePercent);
+            remainder = Rectangle.FromLTRB(r.Left, r.Top + height, r.Right, r.Bottom);
+            return new Rectangle(r.X, r.Y, r.Width, height);
+        }
+
+        public static Rectangle SliceBottomPercent(this Rectangle r, float slicePercent, out Rectangle remainder)
+        {
+            int height = (int)(r.Height * slicePercent);
+            remainder = Rectangle.FromLTRB(r.Left, r.Top, r.Right, r.Bottom - height);
+            return Rectangle.FromLTRB(r.Left, r.Bottom - height, r.Right, r.Bottom);
+        }
     }
 }

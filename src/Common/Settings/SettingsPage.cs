@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Windows.Forms;
 using System.Xml.Serialization;
 
 namespace Common.Settings
@@ -135,6 +136,74 @@ namespace Common.Settings
 
             OnSettingChanged(SettingName, OldValue, NewValue, true);
         }
+
+        /// <summary>
+        /// Binds a control property to a setting. The control follows the setting through
+        /// PropertyChanged; a tool strip item writes its changes back at once, while a control
+        /// writes back only when validated, since its Visible turns false whenever a parent hides.
+        /// </summary>
+        public void BindSetting(IBindableComponent control, string controlProperty, string settingName)
+        {
+            control.DataBindings.Add(controlProperty, this, settingName, false,
+                control is Control ? DataSourceUpdateMode.OnValidation : DataSourceUpdateMode.OnPropertyChanged);
+        }
+
+        public void UnbindSetting(IBindableComponent control, string controlProperty, string settingName)
+        {
+            Binding binding = control.DataBindings.Cast<Binding>().FirstOrDefault(x => x.PropertyName == controlProperty
+                && x.DataSource == this && x.BindingMemberInfo.BindingField == settingName);
+            if (binding != null)
+            {
+                control.DataBindings.Remove(binding);
+            }
+        }
+
+        /// <summary>
+        /// Reads a setting by name; false when there is no such property or it is not a T.
+        /// </summary>
+        public bool GetSetting<T>(string SettingName, out T value)
+        {
+            if (GetType().GetProperty(SettingName)?.GetValue(this) is T v)
+            {
+                value = v;
+                return true;
+            }
+            value = default;
+            return false;
+        }
+
+        /// <summary>
+        /// Writes a setting by name through its setter, so the change events fire as usual.
+        /// </summary>
+        public void SetSetting<T>(string SettingName, T value)
+        {
+            GetType().GetProperty(SettingName)?.SetValue(this, value);
+        }
+
+        /// <summary>
+        /// As in ManuallyTriggerSettingChanged, a property without a DefaultValueAttribute has a
+        /// null default. An unknown name counts as default.
+        /// </summary>
+        public bool CheckSettingIsDefault(string SettingName)
+        {
+            PropertyInfo prop = GetType().GetProperty(SettingName);
+            return prop == null || Equals(GetDefaultValue(prop)?.Value, prop.GetValue(this));
+        }
+
+        /// <summary>
+        /// Settings without a DefaultValueAttribute are left as they are.
+        /// </summary>
+        public void ResetSettingToDefault(string SettingName)
+        {
+            PropertyInfo prop = GetType().GetProperty(SettingName);
+            DefaultValueAttribute defaultValue = prop == null ? null : GetDefaultValue(prop);
+            if (defaultValue != null)
+            {
+                prop.SetValue(this, defaultValue.Value);
+            }
+        }
+
+        private static DefaultValueAttribute GetDefaultValue(PropertyInfo prop) => prop.GetCustomAttributes(true).OfType<DefaultValueAttribute>().FirstOrDefault();
 
         /// <summary>
         /// Manually trigger SettingsChanged events for all setting properties.
