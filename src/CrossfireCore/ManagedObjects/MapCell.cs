@@ -11,6 +11,7 @@ namespace CrossfireCore.ManagedObjects
         public int WorldX { get; set; }
         public int WorldY { get; set; }
         public bool Visible { get; set; }
+        public byte Darkness { get; set; }
         public MapLayer[] Layers { get; set; } = Enumerable.Range(0, Map.MAP_LAYERS).Select(x => new MapLayer()).ToArray();
 
         public MapCell SaveCell()

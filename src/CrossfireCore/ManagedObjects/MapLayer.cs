@@ -8,6 +8,8 @@ namespace CrossfireCore.ManagedObjects
     {
         public int Face { get; set; }
         public bool IsAnimation { get; set; }
+        public AnimationTypes AnimationType { get; set; }
+        public byte AnimationSpeed { get; set; }
         public byte SmoothLevel { get; set; }
 
         public MapLayer SaveLayer()

@@ -74,7 +74,7 @@ namespace CrossfireCore.Managers
             lock (DataLock) return DataObjects.FirstOrDefault(predicate);
         }
 
-        public IEnumerator<T> GetEnumerator()
+        public virtual IEnumerator<T> GetEnumerator()
         {
             lock (DataLock) return DataObjects.ToList().GetEnumerator();
         }
@@ -95,6 +95,23 @@ namespace CrossfireCore.Managers
                 index = DataObjects.Count - 1;
             }
             OnDataChanged(ModificationTypes.Added, data, index);
+        }
+
+        /// <summary>
+        /// Fills the record match finds, or a new one from create, and raises Updated or Added.
+        /// </summary>
+        protected T AddOrUpdateData(Func<T, bool> match, Func<T> create, Action<T> fill)
+        {
+            T data = GetData(match);
+            bool added = data == null;
+            if (added)
+                data = create();
+            fill(data);
+            if (added)
+                AddData(data);
+            else
+                UpdateData(data);
+            return data;
         }
 
         protected void UpdateData(T data, params string[] updatedProperties)

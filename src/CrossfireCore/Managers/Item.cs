@@ -30,7 +30,10 @@ namespace CrossfireCore.Managers
         public ItemFlags FlagsNoPick => Flags & ~ItemFlags.NoPick;
         public float TotalWeight => Weight * Math.Max(1, NumberOf);
         public bool HasWeight => Weight > 0;
-        public bool IsOnGround => Location == ItemLocations.Ground;
+        /// <summary>
+        /// Lying loose on the ground, not in a container there.
+        /// </summary>
+        public bool IsOnGround => Location == ItemLocations.Ground && !IsInContainer;
 
         public bool IsApplied => (Flags & (ItemFlags.Readied | ItemFlags.Wielded | ItemFlags.Worn | ItemFlags.Active | ItemFlags.Applied)) != 0;
         public bool IsUnpaid => Flags.HasFlag(ItemFlags.Unpaid);
