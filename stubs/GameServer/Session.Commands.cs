@@ -26,6 +26,7 @@ namespace StandInServer
             Y = World.StartY;
             Items = NewItems();
             Quests = NewQuests();
+            SpellCosts = Spells.ToDictionary(x => x.Tag, x => x.Mana);
             OpenContainer = null;
             RangeIndex = 0;
             Stats.Clear();
@@ -47,7 +48,7 @@ namespace StandInServer
             for (int i = 0; i < World.Skills.Length; i++)
                 Stats[140 + i] = i + 1;
 
-            Send(new Packet("player").U32(World.PlayerTag).U32(Items.Where(x => x.Location == World.PlayerTag).Sum(x => x.Weight * x.Nrof)).U32(character.Face).Len8(character.Name));
+            Send(new Packet("player").U32(World.PlayerTag).U32(CarriedWeight).U32(character.Face).Len8(character.Name));
             foreach (Face face in World.Faces)
                 SendFace(face, true);
             foreach (var animation in World.Animations)
@@ -176,6 +177,9 @@ namespace StandInServer
                 case "cast":
                     Cast(args);
                     break;
+                case "forget":
+                    ForgetSpell(args);
+                    break;
                 case "rotateshoottype":
                     RangeIndex = (RangeIndex + (args == "-" ? RangeNames.Length - 1 : 1)) % RangeNames.Length;
                     SendStats(StatRange);
@@ -193,7 +197,7 @@ namespace StandInServer
                     Send(new Packet("drawinfo").Text($"0 {Player.Name} the {World.FindRaceClass(Player.Race).Name} {World.FindRaceClass(Player.Class).Name} (level {Player.Level})"));
                     break;
                 case "help":
-                    Message(0, 10, 16, "Commands: directions, apply, examine, take, drop, rename, pickup, quest, knowledge, cast, rotateshoottype, say, shout, resistances, who, delete.");
+                    Message(0, 10, 16, "Commands: directions, apply, examine, take, drop, rename, pickup, quest, knowledge, cast, forget, rotateshoottype, say, shout, resistances, who, delete.");
                     break;
                 case "delete":
                     PendingReply = answer => Message(0, 10, 12, answer.StartsWith("y") ? "You answered yes; but this stand-in keeps its characters." : "You answered no; nothing happens.");

@@ -1,6 +1,7 @@
 // Items of the stand-in server: the player's inventory, the ground under the player and the
 // open container (item2, upditem, delitem, delinv), and what the client does with them: apply,
-// examine, move (take, drop, put in, take out, with a count), lock, mark and rename.
+// examine, move (take, drop, put in, take out, with a count), lock, mark and rename. The player's
+// carried weight goes with upditem on the player's tag.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -9,7 +10,7 @@ namespace StandInServer
     public partial class Session
     {
         private const int Applied = 0x000F, Unidentified = 0x0010, Cursed = 0x0800, Open = 0x2000, NoPick = 0x4000, Locked = 0x8000;
-        private const int UpdLocation = 0x01, UpdFlags = 0x02, UpdName = 0x10, UpdNrof = 0x80;
+        private const int UpdLocation = 0x01, UpdFlags = 0x02, UpdWeight = 0x04, UpdName = 0x10, UpdNrof = 0x80;
 
         private class ItemData
         {
@@ -39,7 +40,7 @@ namespace StandInServer
                 I(1006, P, "sack", "sacks", "container", 9, 500, 1, text: "It can hold other things."),
                 I(1007, 1006, "potion of healing", "potions of healing", "potion", 11, 500, 161),
                 I(1008, 1006, "scroll of light", "scrolls of light", "scroll", 12, 100, 171),
-                I(1009, P, "amulet", "amulets", "ring", 13, 50, 151, flags: Unidentified, text: "You have not identified it."),
+                I(1009, P, "amulet", "amulets", "amulet", 13, 50, 151, flags: Unidentified, text: "You have not identified it."),
                 I(1010, P, "dagger", "daggers", "weapon", 14, 800, 101, flags: Cursed, text: "It feels cold to the touch."),
                 I(1011, P, "old book", "old books", "book", 15, 300, 181),
                 I(1020, 0, "apple", "apples", "food", 17, 100, 602, 2),
@@ -53,6 +54,13 @@ namespace StandInServer
 
         private ItemData FindItem(string nameOrTag) => int.TryParse(nameOrTag, out int tag) ? FindItem(tag)
             : Items.Where(Visible).FirstOrDefault(x => x.Name == nameOrTag || x.Name.StartsWith(nameOrTag));
+
+        /// <summary>
+        /// Carried: in the inventory or in a container there.
+        /// </summary>
+        private long CarriedWeight => Items.Where(x => x.Location == World.PlayerTag || FindItem(x.Location)?.Location == World.PlayerTag).Sum(x => (long)x.Weight * x.Nrof);
+
+        private void SendPlayerWeight() => Send(new Packet("upditem").U8(UpdWeight).U32(World.PlayerTag).U32(CarriedWeight));
 
         private bool Visible(ItemData item) => item.Location == World.PlayerTag || (item.Location == 0 && item.X == X && item.Y == Y) || item.Location == OpenContainer?.Tag;
 
@@ -89,10 +97,13 @@ namespace StandInServer
             {
                 item.Nrof -= count;
                 UpdateItem(item, UpdNrof);
-                return;
             }
-            Items.Remove(item);
-            Send(new Packet("delitem").U32(item.Tag));
+            else
+            {
+                Items.Remove(item);
+                Send(new Packet("delitem").U32(item.Tag));
+            }
+            SendPlayerWeight();
         }
 
         private void ApplyItem(ItemData item)
@@ -105,6 +116,7 @@ namespace StandInServer
                 case "weapon":
                 case "armour":
                 case "ring":
+                case "amulet":
                     if ((item.Flags & Applied) != 0)
                     {
                         if ((item.Flags & Cursed) != 0)
@@ -126,6 +138,7 @@ namespace StandInServer
                         Message(0, 13, 1, $"You {(item.Kind == "weapon" ? "wield" : "wear")} the {item.Name}.");
                     }
                     UpdateItem(item, UpdFlags);
+                    SendSpellCosts();
                     break;
                 case "container":
                     if (OpenContainer == item)
@@ -221,6 +234,7 @@ namespace StandInServer
 
             string what = moving.Nrof > 1 ? $"{moving.Nrof} {moving.Plural}" : $"the {moving.Name}";
             Message(0, 13, 1, to == 0 ? $"You drop {what}." : to == World.PlayerTag ? $"You pick up {what}." : $"You put {what} in the {container.Name}.");
+            SendPlayerWeight();
 
             if (moving.Name == "rusty ring" && to == World.PlayerTag)
                 AdvanceQuest(1);

@@ -1,5 +1,7 @@
 // Quests, knowledge and spells of the stand-in server: addquest/updquest with the quest
-// commands, addknowledge with the knowledge commands, addspell and cast (magic mapping).
+// commands, addknowledge with the knowledge commands, addspell and cast (magic mapping), updspell
+// when a worn amulet changes what spells cost, delspell when a spell is forgotten.
+using System.Collections.Generic;
 using System.Linq;
 
 namespace StandInServer
@@ -28,6 +30,11 @@ namespace StandInServer
             (5002, "magic mapping", 5, 15, 1 << 13, 142, "Shows the map of the area around you."),
             (5003, "minor healing", 1, 4, 1 << 8, 142, "Heals a few wounds."),
         };
+
+        /// <summary>
+        /// The mana cost of each spell the player knows, as last sent.
+        /// </summary>
+        private Dictionary<int, int> SpellCosts;
 
         private static QuestData[] NewQuests() => new[]
         {
@@ -99,29 +106,62 @@ namespace StandInServer
             if (SpellMon == 0)
                 return;
             Packet p = new Packet("addspell");
-            foreach (var s in Spells)
+            foreach (var s in Spells.Where(x => SpellCosts.ContainsKey(x.Tag)))
             {
-                p.U32(s.Tag).U16(s.Level).U16(1).U16(s.Mana).U16(0).U16(s.Tag == 5001 ? 4 : 0).U8(s.Skill).U32(s.Path).U32(25).Len8(s.Name).Len16(s.Text);
+                p.U32(s.Tag).U16(s.Level).U16(1).U16(SpellCosts[s.Tag]).U16(0).U16(s.Tag == 5001 ? 4 : 0).U8(s.Skill).U32(s.Path).U32(25).Len8(s.Name).Len16(s.Text);
                 if (SpellMon >= 2)
                     p.U8(0).Len8(string.Empty);
             }
             Send(p);
         }
 
+        private (int Tag, string Name, int Level, int Mana, int Path, int Skill, string Text) KnownSpell(string name)
+        {
+            var spell = Spells.FirstOrDefault(x => name.Length > 0 && x.Name.StartsWith(name) && SpellCosts.ContainsKey(x.Tag));
+            if (spell.Name == null)
+                Message(3, 16, 1, $"You don't know the spell {name}.");
+            return spell;
+        }
+
+        /// <summary>
+        /// updspell: the field bits (1 mana), the tag, then the fields.
+        /// </summary>
+        private void SendSpellCosts()
+        {
+            bool amulet = Items.Any(x => x.Kind == "amulet" && x.Location == World.PlayerTag && (x.Flags & Applied) != 0);
+            foreach (var s in Spells.Where(x => SpellCosts.ContainsKey(x.Tag)))
+            {
+                int mana = amulet ? (s.Mana + 1) / 2 : s.Mana;
+                if (mana == SpellCosts[s.Tag])
+                    continue;
+                SpellCosts[s.Tag] = mana;
+                if (SpellMon > 0)
+                    Send(new Packet("updspell").U8(0x01).U32(s.Tag).U16(mana));
+            }
+        }
+
+        private void ForgetSpell(string name)
+        {
+            var spell = KnownSpell(name);
+            if (spell.Name == null)
+                return;
+            SpellCosts.Remove(spell.Tag);
+            if (SpellMon > 0)
+                Send(new Packet("delspell").U32(spell.Tag));
+            Message(0, 16, 1, $"You forget {spell.Name}.");
+        }
+
         private void Cast(string name)
         {
-            var spell = Spells.FirstOrDefault(x => name.Length > 0 && x.Name.StartsWith(name));
+            var spell = KnownSpell(name);
             if (spell.Name == null)
-            {
-                Message(3, 16, 1, $"You don't know the spell {name}.");
                 return;
-            }
-            if (Stats[3] < spell.Mana)
+            if (Stats[3] < SpellCosts[spell.Tag])
             {
                 Message(3, 16, 1, "You don't have enough mana.");
                 return;
             }
-            Stats[3] -= spell.Mana;
+            Stats[3] -= SpellCosts[spell.Tag];
             SendStats(3);
             Message(0, 16, 1, $"You cast {spell.Name}.");
             if (spell.Tag == 5002)
