@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -138,23 +139,45 @@ namespace Common.Settings
         }
 
         /// <summary>
-        /// Binds a control property to a setting. The control follows the setting through
-        /// PropertyChanged; a tool strip item writes its changes back at once, while a control
-        /// writes back only when validated, since its Visible turns false whenever a parent hides.
+        /// Bindings made by BindSetting, refreshed by RefreshBindings.
+        /// </summary>
+        private readonly List<Binding> _bindings = new List<Binding>();
+
+        /// <summary>
+        /// Binds a control property to a setting, so the control follows the setting. A tool strip
+        /// item writes its changes back at once; a control writes back only when validated, since
+        /// its Visible turns false whenever a parent hides.
         /// </summary>
         public void BindSetting(IBindableComponent control, string controlProperty, string settingName)
         {
-            control.DataBindings.Add(controlProperty, this, settingName, false,
-                control is Control ? DataSourceUpdateMode.OnValidation : DataSourceUpdateMode.OnPropertyChanged);
+            if (_bindings.Count == 0)
+            {
+                SettingChanged += RefreshBindings;
+            }
+            _bindings.Add(control.DataBindings.Add(controlProperty, this, settingName, false,
+                control is Control ? DataSourceUpdateMode.OnValidation : DataSourceUpdateMode.OnPropertyChanged));
         }
 
         public void UnbindSetting(IBindableComponent control, string controlProperty, string settingName)
         {
-            Binding binding = control.DataBindings.Cast<Binding>().FirstOrDefault(x => x.PropertyName == controlProperty
-                && x.DataSource == this && x.BindingMemberInfo.BindingField == settingName);
+            Binding binding = _bindings.FirstOrDefault(x => x.BindableComponent == control && x.PropertyName == controlProperty
+                && x.BindingMemberInfo.BindingField == settingName);
             if (binding != null)
             {
                 control.DataBindings.Remove(binding);
+                _bindings.Remove(binding);
+            }
+        }
+
+        /// <summary>
+        /// Not every data binding follows PropertyChanged (mono's does not), so bound controls are
+        /// refreshed from each change here.
+        /// </summary>
+        private void RefreshBindings(object sender, SettingChangedEventArgs e)
+        {
+            foreach (Binding binding in _bindings.Where(x => x.BindingMemberInfo.BindingField == e.SettingName))
+            {
+                binding.ReadValue();
             }
         }
 

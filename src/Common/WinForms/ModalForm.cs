@@ -57,14 +57,14 @@ namespace Common.WinForms
             Show(owner);
         }
 
-        protected override bool ProcessDialogKey(Keys keyData)
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (keyData == Keys.Escape && EscapeKeyDialogResult != DialogResult.None)
             {
                 DialogResult = EscapeKeyDialogResult;
                 return true;
             }
-            return base.ProcessDialogKey(keyData);
+            return base.ProcessCmdKey(ref msg, keyData);
         }
     }
 }
