@@ -7,13 +7,13 @@ using System.Drawing;
 
 using System.ComponentModel.Composition;
 
-using Crossfire.XmlConfiguration;
+using Crossfire.GameSettings;
 using Common.Settings;
 using Common.WinForms;
 using Crossfire.Properties;
 using WeifenLuo.WinFormsUI.Docking;
 
-namespace Crossfire.Forms
+namespace Crossfire.GameWindows.Settings
 {
   [Export(typeof(GameWindowBase))]
   public partial class GameWindowSettings : GameWindowBase

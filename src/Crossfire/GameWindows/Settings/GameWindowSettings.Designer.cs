@@ -1,4 +1,4 @@
-namespace Crossfire.Forms
+namespace Crossfire.GameWindows.Settings
 {
   partial class GameWindowSettings
   {
