@@ -42,6 +42,8 @@ namespace Crossfire
         public CrossfireCore.Managers.SkillDataManager SkillManager      { get; }
         public Managers.UserCommandManager UserCommandManager { get; }
         public KeybindManager KeybindManager { get; }
+        public CrossfireCore.Managers.MapDataManager MapManager { get; }
+        public Managers.AnimationDataManager AnimationManager { get; }
 
         public Common.Logger Logger => _Logger;
         /// <summary>
@@ -101,6 +103,8 @@ namespace Crossfire
             UserCommandManager = new Managers.UserCommandManager(Connection, ClientToServer, ServerToClient);
 
             KeybindManager = new KeybindManager(Connection, ClientToServer, ServerToClient);
+            MapManager = new CrossfireCore.Managers.MapDataManager(Connection, ClientToServer, ServerToClient);
+            AnimationManager = new Managers.AnimationDataManager(Animations);
 
             Connection.OnStatusChanged += Connection_OnStatusChanged;
             ServerToClient.Version += ServerToClient_Version;
@@ -115,7 +119,7 @@ namespace Crossfire
         {
             // Clears per-connection state so the next connection doesn't inherit the old
             // animations, debounce key, credentials or reply info.
-            if (e.Status == CrossfireCore.ServerInterface.SocketConnection.ConnectionStatus.Disconnected)
+            if (e.Status == CrossfireCore.ServerInterface.ConnectionStatuses.Disconnected)
             {
                 Animations.Clear();
                 WaitingForCommandID = 0;
@@ -379,5 +383,13 @@ namespace Crossfire
     public class LoginEventArgs : EventArgs
     {
         public int LoginMethod { get; set; }
+    }
+
+    /// <summary>
+    /// Values of the server's "loginmethod" setup reply: 0 logs in by addme, without an account.
+    /// </summary>
+    public static class LoginMethods
+    {
+        public const int Default = 0;
     }
 }
