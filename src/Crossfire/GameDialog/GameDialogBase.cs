@@ -1,6 +1,5 @@
 using Common.Settings;
 using Common.WinForms;
-using Crossfire.Commands;
 using CrossfireCore.ServerInterface;
 using System.ComponentModel;
 using System.Security.Policy;
@@ -72,7 +71,7 @@ public partial class GameDialogBase : ModalForm {
 
   private void Connection_OnStatusChanged(object sender, ConnectionStatusEventArgs e) {
     // Only Disconnected reaches subclasses; other statuses are ignored.
-    if (e.Status == ConnectionStatus.Disconnected) { OnDisconnected(); }
+    if (e.Status == ConnectionStatuses.Disconnected) { OnDisconnected(); }
   }
 
   /// <summary>

@@ -4,10 +4,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 
 using Common.Drawing;
-using Common.InteropServices;
 using Common.Utility;
 using Common.WinForms;
 

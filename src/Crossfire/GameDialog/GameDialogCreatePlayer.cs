@@ -5,12 +5,13 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
+using Common.Settings;
 using Common.Utility;
 
 using Common.WinForms;
 
 using CrossfireCore.NewClient;
-using CrossfireCore.ServerInterface.ReplyInfo;
+using static CrossfireCore.ServerInterface.ReplyInfo;
 
 namespace Crossfire.GameDialog
 {
@@ -106,6 +107,14 @@ namespace Crossfire.GameDialog
         {
             gameInstance.ServerToClient.Failure -= ServerToClient_Failure;
             gameInstance.ServerToClient.Player -= ServerToClient_Player;
+        }
+
+        /// <summary>
+        /// Registers the saved character presets with the settings, so they are shown and kept.
+        /// </summary>
+        protected override void LoadSettings(SettingsManager settingsManager)
+        {
+            settingsManager.RequestSettingsPage<GameSettingsCreatePlayer>(GameSettingsCreatePlayer.ID);
         }
 
         protected override void OnDisconnected()

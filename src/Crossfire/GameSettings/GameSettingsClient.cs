@@ -5,7 +5,7 @@ namespace Crossfire.GameSettings
     using Common.Settings;
     using Common.WinForms;
 
-    using GameInstance;
+    using static Crossfire.GameInstance;
 
     /// <summary>
     /// The page opens on the password option, so that choice is the first thing a player sees.
@@ -41,6 +41,62 @@ namespace Crossfire.GameSettings
         {
             get { return _SavePlainTextPasswords; }
             set { UpdateSetting( ref _SavePlainTextPasswords, value ); }
+        }
+
+        /// <summary>
+        /// The account of the most recent login, filled in by the account login dialog.
+        /// </summary>
+        private string _Username = string.Empty;
+
+        [DefaultValue( "" )]
+        [SortedCategory( "Account", 1 )]
+        [Description( "Account name of the most recent login" )]
+        public string Username
+        {
+            get { return _Username; }
+            set { UpdateSetting( ref _Username, value ); }
+        }
+
+        /// <summary>
+        /// Kept only while SavePlainTextPasswords is on.
+        /// </summary>
+        private string _Password = string.Empty;
+
+        [Browsable( false )]
+        [DefaultValue( "" )]
+        public string Password
+        {
+            get { return _Password; }
+            set { UpdateSetting( ref _Password, value ); }
+        }
+
+        #endregion
+
+        #region Server
+
+        /// <summary>
+        /// The server the server chooser offers and connects to; it saves what the user enters.
+        /// </summary>
+        private string _Host = "127.0.0.1";
+
+        [DefaultValue( "127.0.0.1" )]
+        [SortedCategory( "Server", 3 )]
+        [Description( "Host name or address of the game server" )]
+        public string Host
+        {
+            get { return _Host; }
+            set { UpdateSetting( ref _Host, value ); }
+        }
+
+        private int _Port = 13327;
+
+        [DefaultValue( 13327 )]
+        [SortedCategory( "Server", 3 )]
+        [Description( "Port of the game server" )]
+        public int Port
+        {
+            get { return _Port; }
+            set { UpdateSetting( ref _Port, value ); }
         }
 
         #endregion
