@@ -70,6 +70,16 @@ namespace Crossfire.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap AnalyzeTrace_16x {
+            get {
+                object obj = ResourceManager.GetObject("AnalyzeTrace_16x", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Animation_16x {
             get {
                 object obj = ResourceManager.GetObject("Animation_16x", resourceCulture);
@@ -253,6 +263,16 @@ namespace Crossfire.Properties {
         internal static System.Drawing.Bitmap Delegate_16x {
             get {
                 object obj = ResourceManager.GetObject("Delegate_16x", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap DeleteAllRows_16x {
+            get {
+                object obj = ResourceManager.GetObject("DeleteAllRows_16x", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -570,6 +590,16 @@ namespace Crossfire.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap Merge_16x {
+            get {
+                object obj = ResourceManager.GetObject("Merge_16x", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Next_16x {
             get {
                 object obj = ResourceManager.GetObject("Next_16x", resourceCulture);
@@ -623,6 +653,16 @@ namespace Crossfire.Properties {
         internal static System.Drawing.Bitmap question {
             get {
                 object obj = ResourceManager.GetObject("question", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap Rename_16x {
+            get {
+                object obj = ResourceManager.GetObject("Rename_16x", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -823,6 +863,16 @@ namespace Crossfire.Properties {
         internal static System.Drawing.Bitmap ToggleOfficeKeyboardScheme_16x {
             get {
                 object obj = ResourceManager.GetObject("ToggleOfficeKeyboardScheme_16x", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap ToolBar_16x {
+            get {
+                object obj = ResourceManager.GetObject("ToolBar_16x", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
