@@ -15,7 +15,7 @@ using Common.Utility;
 using Common.Settings;
 using CrossfireCore.NewClient;
 using Crossfire.GameDialog;
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 using Crossfire.GameWindows.Settings;
 using System.Diagnostics;
 using Crossfire.Utility;

@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 
 using Common.Settings;
 using Common.WinForms;
+using Crossfire.GameSettings;
 
 namespace Crossfire.Forms
 {

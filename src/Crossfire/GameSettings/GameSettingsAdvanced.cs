@@ -1,5 +1,3 @@
-using Common.Configuration;
-using Common.Configuration.Attributes;
 using Common.Settings;
 using System.ComponentModel;
 

@@ -1,8 +1,5 @@
-using Common.Configuration;
 using System.ComponentModel;
 using Common.Settings;
-using Crossfire.GameSettingsProviders;
-using Common.Configuration.Attributes;
 
 namespace Crossfire.GameSettings
 {

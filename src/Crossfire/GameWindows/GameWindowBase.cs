@@ -9,7 +9,7 @@ using WeifenLuo.WinFormsUI.Docking;
 using Common.Settings;
 using Crossfire.GameSettings;
 using Crossfire.Managers;
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 using CrossfireCore.ServerInterface;
 using Crossfire.GameWindows.Settings;
 using Crossfire.Utility.Forms;
@@ -335,7 +335,7 @@ namespace Crossfire.GameWindows
 		/// <summary>
 		/// A closed connection clears both server and player content.
 		/// </summary>
-		private void Connection_OnStatusChanged(object sender, ConnectionStatusEventArgs e) { if (e.Status == ConnectionStatus.Closed) this.UIThread(delegate () { ClearGameWindow(ClearTypeFlags.Server | ClearTypeFlags.Player); }); }
+		private void Connection_OnStatusChanged(object sender, ConnectionStatusEventArgs e) { if (e.Status == ConnectionStatuses.Disconnected) this.UIThread(delegate () { ClearGameWindow(ClearTypeFlags.Server | ClearTypeFlags.Player); }); }
 		/// <summary>
 		/// Command names the show, hide or toggle target by its Name. Name is also the first field
 		/// of the persist string.

@@ -15,7 +15,7 @@ namespace Crossfire.GameWindows.Character
 	using GameSettings;
 	using CrossfireCore;
 	using CrossfireCore.Managers;
-	using CrossfireCore.ServerInterface.MessageHandler;
+	using static CrossfireCore.ServerInterface.MessageHandler;
 	using Crossfire.Utility.Controls;
 
 	/// <summary>

@@ -1,7 +1,7 @@
 using Common.Drawing;
 using Common.WinForms;
 using CrossfireCore.ServerInterface;
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 using System;
 using System.ComponentModel.Composition;
 using System.Drawing;
@@ -35,7 +35,7 @@ namespace Crossfire.GameWindows.DebugWindows
 
 		private void Connection_OnStatusChanged(object sender, ConnectionStatusEventArgs e)
 		{
-			if (e.Status == ConnectionStatus.Closed)
+			if (e.Status == ConnectionStatuses.Disconnected)
 				lbImages.UIThread(delegate ()
 				{
 					lbImages.Items.Clear();

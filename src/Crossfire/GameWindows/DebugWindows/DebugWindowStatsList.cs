@@ -1,7 +1,7 @@
 using Common.Utility;
 using Common.WinForms;
 using CrossfireCore.NewClient;
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 using System;
 using System.ComponentModel.Composition;
 using System.Drawing;

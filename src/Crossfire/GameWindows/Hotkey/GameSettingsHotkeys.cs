@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.ComponentModel;
 using Common.Settings;
-using Common.Serialization;
 using Common.WinForms;
 using System.Xml.Serialization;
 

@@ -48,7 +48,7 @@ namespace Crossfire.GameWindows.Hotkey
             this.ClientSize = new System.Drawing.Size(339, 398);
             this.Controls.Add(this.tsHotkey);
             this.HideOnClose = true;
-            this.InitialState = Crossfire.GameWindowBase.InitialStates.Hidden;
+            this.InitialState = GameWindowBase.InitialStates.Hidden;
             this.LoadPriority = 8;
             this.Margin = new System.Windows.Forms.Padding(2);
             this.Name = "GameWindowHotkey";

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 
-using Crossfire.Common.Settings;
+using Common.Settings;
 
 namespace Crossfire.GameWindows.Inventory
 {

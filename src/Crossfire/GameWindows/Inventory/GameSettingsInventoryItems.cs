@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 
-using Crossfire.Common.Settings;
+using Common.Settings;
 
 namespace Crossfire.GameWindows.Inventory
 {

@@ -1,5 +1,3 @@
-using Crossfire.Models.Player;
-using Crossfire.MonoGameServices.ObjectViewer;
 using Crossfire.Properties;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

@@ -1,6 +1,4 @@
 using Crossfire.Managers;
-using Crossfire.Models.Player;
-using Crossfire.MonoGameServices.ObjectViewer;
 using Crossfire.Properties;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using Common.Docking;
 using Common.WinForms;
-using Crossfire.MonoGameServices.ObjectViewer;
 using Crossfire.Properties;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

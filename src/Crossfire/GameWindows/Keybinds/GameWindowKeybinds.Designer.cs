@@ -167,7 +167,7 @@ namespace Crossfire.GameWindows.Keybinds
             this.Controls.Add(this.lvKeybinds);
             this.Controls.Add(this.panel1);
             this.HideOnClose = true;
-            this.InitialState = Crossfire.GameWindowBase.InitialStates.Hidden;
+            this.InitialState = GameWindowBase.InitialStates.Hidden;
             this.LoadPriority = 3;
             this.Margin = new System.Windows.Forms.Padding(2);
             this.Name = "GameWindowKeybinds";

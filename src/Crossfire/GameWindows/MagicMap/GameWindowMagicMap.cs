@@ -11,7 +11,7 @@ using Common.WinForms.ActionMenuHelper;
 
 using System.ComponentModel.Composition;
 
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 using CrossfireCore.ServerInterface;
 using CrossfireCore.NewClient;
 using Crossfire.Utility.Controls;
@@ -19,7 +19,7 @@ using Crossfire.Utility.Controls;
 namespace Crossfire.GameWindows.MagicMap
 {
     [Export(typeof(GameWindowBase))]
-    public class GameWindowMagicMap : GameWindowBase, IGameWindowMap
+    public partial class GameWindowMagicMap : GameWindowBase, IGameWindowMap
     {
         private const int MapControlOffset = 3;
         private MagicMapEventArgs _magicMap;

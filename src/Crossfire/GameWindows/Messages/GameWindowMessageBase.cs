@@ -2,8 +2,6 @@ using Common.Settings;
 using Common.Utility;
 using Common.WinForms;
 using Crossfire.GameSettings;
-using Crossfire.GameWindows.Inventories;
-using Crossfire.Graphs;
 using Crossfire.Managers;
 using Crossfire.Utility;
 using Crossfire.Utility.Forms;

@@ -9,7 +9,7 @@ using Common.WinForms;
 
 using Crossfire.Properties;
 
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 
 namespace Crossfire.GameWindows.Pickup
 {

@@ -9,15 +9,12 @@ using System.Xml.Linq;
 
 using CrossfireCore;
 using CrossfireCore.Managers;
-using CrossfireCore.GameMap;
-using CrossfireCore.Game;
 
 using Crossfire.GameWindows;
 using Crossfire.Utility.Forms;
 
 using Common;
 using Common.Drawing;
-using Common.Factory;
 using Common.Settings;
 using Common.WinForms;
 using Common.WinForms.ActionMenuHelper;
