@@ -1,0 +1,8 @@
+namespace Crossfire.Utility
+{
+    public enum ChangeTypes
+    {
+        Adding,
+        Removing
+    }
+}
