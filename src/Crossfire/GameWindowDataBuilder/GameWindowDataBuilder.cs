@@ -1,4 +1,3 @@
-using Common.Configuration;
 using CrossfireData;
 using CrossfireResources;
 using System;

@@ -7,13 +7,11 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using Crossfire.DockSupport;
 using Crossfire.GameSettings;
 using Crossfire.GameWindowDataBuilder;
 using Crossfire.GameWindows.Settings;
 using Crossfire.Utility;
 using Crossfire.Utility.DockContent;
-using Crossfire.Utility.Extensions;
 using Crossfire.Utility.Forms;
 
 using Common.Settings;
@@ -316,7 +314,7 @@ namespace Crossfire.GameWindows
             // Adding event and after Removing.
             if (gsCommands.DisplayCommands)
             {
-                gameInstance.MessageManager.AddClientMessage("# " + commandString, CrossfireCore.ServerConfig.NewClient.MsgSubTypeClient.Notice);
+                gameInstance.MessageManager.AddClientMessage("# " + commandString, CrossfireCore.NewClient.MsgSubTypeClient.Notice);
             }
             gameInstance.UserCommandManager.SendUserCommand(commandString);
             gameInstance.Refocus();
@@ -390,7 +388,7 @@ namespace Crossfire.GameWindows
 
             if (gsCommands.DisplayCommands)
             {
-                gameInstance.MessageManager.AddClientMessage("# " + command, CrossfireCore.ServerConfig.NewClient.MsgSubTypeClient.Notice);
+                gameInstance.MessageManager.AddClientMessage("# " + command, CrossfireCore.NewClient.MsgSubTypeClient.Notice);
             }
             gameInstance.UserCommandManager.SendUserCommand(command);
             gameInstance.Refocus();
@@ -797,7 +795,7 @@ namespace Crossfire.GameWindows
             }
         }
 
-        protected override void ResetCustomLayout()
+        public override void ResetCustomLayout()
         {
             base.ResetCustomLayout();
 

@@ -31,7 +31,17 @@ namespace Crossfire.GameWindows
 		/// </summary>
 		private void InitializeComponent()
 		{
+			this.gwContent = new System.Windows.Forms.Panel();
 			this.SuspendLayout();
+			// 
+			// gwContent
+			// 
+			this.gwContent.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.gwContent.Location = new System.Drawing.Point(0, 0);
+			this.gwContent.Name = "gwContent";
+			this.gwContent.TabIndex = 0;
+			this.gwContent.Visible = false;
+			this.gwContent.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.gwContent_ControlAdded);
 			// 
 			// GameWindowBase
 			// 
@@ -39,11 +49,14 @@ namespace Crossfire.GameWindows
             | WeifenLuo.WinFormsUI.Docking.DockAreas.DockRight)
             | WeifenLuo.WinFormsUI.Docking.DockAreas.DockTop)
             | WeifenLuo.WinFormsUI.Docking.DockAreas.DockBottom));
+			this.Controls.Add(this.gwContent);
 			this.Name = "GameWindowBase";
 			this.ResumeLayout(false);
 
 		}
 
 		#endregion
+
+		protected System.Windows.Forms.Panel gwContent;
 	}
 }

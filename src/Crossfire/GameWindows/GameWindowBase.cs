@@ -12,6 +12,7 @@ using Crossfire.Managers;
 using CrossfireCore.ServerInterface.MessageHandler;
 using CrossfireCore.ServerInterface;
 using Crossfire.GameWindows.Settings;
+using Crossfire.Utility;
 using Crossfire.Utility.Forms;
 using Common.WinForms;
 using Common.Utility;
@@ -92,6 +93,7 @@ namespace Crossfire.GameWindows
 					gameInstance.UserCommandManager.UnregisterUserCommand(ToggleUserCommand);
 
 					UnhookGameInstance(_gameInstance);
+					GameInstanceChanged?.Invoke(this, new InstanceChangedEventArgs<GameInstance>() { Type = ChangeTypes.Removing, Instance = _gameInstance });
 				}
 
 				_gameInstance = value;
@@ -108,9 +110,13 @@ namespace Crossfire.GameWindows
 					gameInstance.UserCommandManager.RegisterUserCommand(ToggleUserCommand, this.UserCommandHandler, "Toggles a given GameWindow");
 
 					HookGameInstance(_gameInstance);
+					GameInstanceChanged?.Invoke(this, new InstanceChangedEventArgs<GameInstance>() { Type = ChangeTypes.Adding, Instance = _gameInstance });
 				}
 			}
 		}
+
+		public event EventHandler<InstanceChangedEventArgs<GameInstance>> GameInstanceChanged;
+		public event EventHandler<InstanceChangedEventArgs<SettingsManager>> SettingsManagerChanged;
 
 		[Browsable(false)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -130,8 +136,17 @@ namespace Crossfire.GameWindows
 					gsInterface = null;
 				}
 
+				if (gsThemeWindow != null)
+				{
+					gsThemeWindow.SettingChanged -= this.GsThemeWindow_SettingChanged;
+					gsThemeWindow = null;
+				}
+
 				if (_settingsManager != null)
+				{
 					UnhookSettings(_settingsManager);
+					SettingsManagerChanged?.Invoke(this, new InstanceChangedEventArgs<SettingsManager>() { Type = ChangeTypes.Removing, Instance = _settingsManager });
+				}
 
 				_settingsManager = value;
 
@@ -139,8 +154,11 @@ namespace Crossfire.GameWindows
 				{
 					gsInterface = _settingsManager.RequestSettingsPage<GameSettingsInterface>("interface");
 					gsInterface.SettingChanged += this.GsInterface_SettingChanged;
+					gsThemeWindow = _settingsManager.RequestSettingsPage<GameSettingsThemeWindow>(GameSettingsThemeWindow.ID);
+					gsThemeWindow.SettingChanged += this.GsThemeWindow_SettingChanged;
 
 					HookSettings(_settingsManager);
+					SettingsManagerChanged?.Invoke(this, new InstanceChangedEventArgs<SettingsManager>() { Type = ChangeTypes.Adding, Instance = _settingsManager });
 				}
 			}
 		}
@@ -150,6 +168,22 @@ namespace Crossfire.GameWindows
 		private void GsInterface_SettingChanged(object sender, SettingChangedEventArgs e)
 		{
 			this.InterfaceSettingsChanged(sender as GameSettingsInterface, e);
+		}
+
+		protected GameSettingsThemeWindow gsThemeWindow { get; private set; }
+
+		private void GsThemeWindow_SettingChanged(object sender, SettingChangedEventArgs e)
+		{
+			this.ThemeChanged(gsThemeWindow, e);
+		}
+
+		/// <summary>
+		/// The content panel stays hidden until a window puts controls in it, so it never covers
+		/// the controls of windows that place them on the form itself.
+		/// </summary>
+		private void gwContent_ControlAdded(object sender, ControlEventArgs e)
+		{
+			gwContent.Visible = true;
 		}
 
 		public static bool CheckOnlyModifier(Keys keyData)
@@ -398,6 +432,50 @@ namespace Crossfire.GameWindows
 			}
 		}
 
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<Control> ApplyThemeBackgroundColour { get { return Enumerable.Empty<Control>(); } }
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<Control> ApplyThemeForegroundColour { get { return Enumerable.Empty<Control>(); } }
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<Control> ApplyThemeFont { get { return Enumerable.Empty<Control>(); } }
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<ToolStrip> ApplyThemeToolStrip { get { return Enumerable.Empty<ToolStrip>(); } }
+
+		/// <summary>
+		/// Applies the theme page's colours and font to the controls the window lists, and the
+		/// dock panel's theme to its tool strips.
+		/// </summary>
+		protected virtual void ThemeChanged(GameSettingsThemeWindow theme, SettingChangedEventArgs e)
+		{
+			switch (e.SettingName)
+			{
+				case nameof(GameSettingsThemeWindow.BackgroundColour):
+					foreach (Control c in ApplyThemeBackgroundColour)
+						c.BackColor = theme.BackgroundColour;
+					break;
+
+				case nameof(GameSettingsThemeWindow.ForegroundColour):
+					foreach (Control c in ApplyThemeForegroundColour)
+						c.ForeColor = theme.ForegroundColour;
+					break;
+
+				case nameof(GameSettingsThemeWindow.Font):
+					foreach (Control c in ApplyThemeFont)
+						c.Font = theme.Font;
+					break;
+
+				case nameof(GameSettingsThemeWindow.Theme):
+					if (DockPanel?.Theme != null)
+						foreach (ToolStrip ts in ApplyThemeToolStrip)
+							DockPanel.Theme.ApplyTo(ts);
+					break;
+			}
+		}
+
 		/// <summary>
 		/// ClearTypes may combine both flags. Overrides should test each flag separately.
 		/// </summary>
@@ -566,8 +644,19 @@ namespace Crossfire.GameWindows
 			return Name + PersistSeparator.ToString() + customLayout;
 		}
 
-		public virtual string SaveCustomLayout() { return string.Empty; }
-		public virtual void LoadCustomLayout(string layout) { }
+		/// <summary>
+		/// The string forms carry the CustomLayoutData of windows that override the data forms.
+		/// </summary>
+		public virtual string SaveCustomLayout()
+		{
+			CustomLayoutData layoutData = new CustomLayoutData();
+			SaveCustomLayout(layoutData);
+			return layoutData.ToString();
+		}
+		public virtual void LoadCustomLayout(string layout) { LoadCustomLayout(new CustomLayoutData(layout)); }
 		public virtual void ResetCustomLayout() { }
+
+		protected virtual void SaveCustomLayout(CustomLayoutData layoutData) { }
+		protected virtual void LoadCustomLayout(CustomLayoutData layoutData) { }
 	}
 }

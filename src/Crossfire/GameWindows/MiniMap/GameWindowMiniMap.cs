@@ -1,18 +1,21 @@
 #region Using Directives
 
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
 using Common.WinForms.ActionMenuHelper;
 
 using Common.Utility;
 
 using Crossfire;
-using Crossfire.Animations;
 using Crossfire.GameSettings;
 using Crossfire.Properties;
 using Crossfire.Utility;
 using Crossfire.Utility.Controls;
 using Crossfire.Utility.Forms;
-
-using IxriTo.WinForms.Products;
 
 using CrossfireCore.ServerInterface;
 using CrossfireCore.ManagedObjects;
@@ -21,7 +24,6 @@ using Common.Settings;
 using Common.WinForms;
 using Common.Drawing;
 using IxriTo.WinForms.Controls;
-using IxriTo.WinForms.Extensions;
 using IxriTo.System.Extensions;
 using CrossfireCore.ServerConfig;
 using System.IO;
@@ -211,7 +213,7 @@ public partial class GameWindowMiniMap : GameWindow, IGameWindowMap {
                 return;
             }
 
-            InfoManager.ImageSet imageSet = gameInstance?.InfoManager?.ImageInfo?.ImageSets?.FirstOrDefault( x => x.ID == facesetID );
+            ReplyInfo.ImageSet imageSet = gameInstance?.Info?.ImageInfo?.ImageSets?.FirstOrDefault( x => x.ID == facesetID );
             if (imageSet == null) {
                 return;
             }
@@ -344,7 +346,7 @@ public partial class GameWindowMiniMap : GameWindow, IGameWindowMap {
             return false;
         }
 
-        gameInstance.MessageManager.AddClientMessage( "Recalled saved map " + entry.Name, CrossfireCore.ServerConfig.NewClient.MsgSubTypeClient.Notice );
+        gameInstance.MessageManager.AddClientMessage( "Recalled saved map " + entry.Name, CrossfireCore.NewClient.MsgSubTypeClient.Notice );
 
         // Row 0 is the live map. It takes on the recalled map's name only if the user had named
         // that one and the live row still has its default name.

@@ -2,10 +2,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using Common.WinForms;
-using Crossfire.Functionals;
-using Crossfire.Functionals.GameConnectivities;
-using Crossfire.Functionals.GameConnectivities.GhostBots;
-using Crossfire.Functionals.GameConnectivities.Ubot;
 
 namespace Crossfire.GameWindows.Notes
 {
