@@ -219,7 +219,8 @@ namespace Crossfire.GameWindows
                     // between the earlier items and the merged ones.
                     data.Items.Insert(0, new ToolStripSeparator());
                 }
-                ToolStripManager.Merge(data, menu);
+                // Appended rather than merged: mono merges only one strip into a target.
+                menu.Items.AddRange(data.Items.OfType<ToolStripItem>().ToArray());
             }
 
             data = gameData.BuildData(name + "_Help");
@@ -229,7 +230,7 @@ namespace Crossfire.GameWindows
                 {
                     data.Items.Insert(0, new ToolStripSeparator());
                 }
-                ToolStripManager.Merge(data, menu);
+                menu.Items.AddRange(data.Items.OfType<ToolStripItem>().ToArray());
             }
 
             TabPageContextMenuStrip = menu.Items.Count > 0 ? menu : null;

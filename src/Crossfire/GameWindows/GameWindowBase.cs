@@ -136,12 +136,6 @@ namespace Crossfire.GameWindows
 					gsInterface = null;
 				}
 
-				if (gsThemeWindow != null)
-				{
-					gsThemeWindow.SettingChanged -= this.GsThemeWindow_SettingChanged;
-					gsThemeWindow = null;
-				}
-
 				if (_settingsManager != null)
 				{
 					UnhookSettings(_settingsManager);
@@ -154,8 +148,6 @@ namespace Crossfire.GameWindows
 				{
 					gsInterface = _settingsManager.RequestSettingsPage<GameSettingsInterface>("interface");
 					gsInterface.SettingChanged += this.GsInterface_SettingChanged;
-					gsThemeWindow = _settingsManager.RequestSettingsPage<GameSettingsThemeWindow>(GameSettingsThemeWindow.ID);
-					gsThemeWindow.SettingChanged += this.GsThemeWindow_SettingChanged;
 
 					HookSettings(_settingsManager);
 					SettingsManagerChanged?.Invoke(this, new InstanceChangedEventArgs<SettingsManager>() { Type = ChangeTypes.Adding, Instance = _settingsManager });
@@ -168,14 +160,13 @@ namespace Crossfire.GameWindows
 		private void GsInterface_SettingChanged(object sender, SettingChangedEventArgs e)
 		{
 			this.InterfaceSettingsChanged(sender as GameSettingsInterface, e);
-		}
-
-		protected GameSettingsThemeWindow gsThemeWindow { get; private set; }
-
-		private void GsThemeWindow_SettingChanged(object sender, SettingChangedEventArgs e)
-		{
 			this.ThemeChanged(gsThemeWindow, e);
 		}
+
+		/// <summary>
+		/// The interface page is the theme page of the windows.
+		/// </summary>
+		protected GameSettingsThemeWindow gsThemeWindow { get { return gsInterface; } }
 
 		/// <summary>
 		/// The content panel stays hidden until a window puts controls in it, so it never covers
