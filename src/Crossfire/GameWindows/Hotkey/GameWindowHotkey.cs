@@ -109,7 +109,7 @@ namespace Crossfire.GameWindows.Hotkey
                     tsbHotkeyButton.Click += hotkey_Click;
                     tsHotkey.Items.Add(tsbHotkeyButton);
                     ls.SetCellPosition(tsbHotkeyButton, new TableLayoutPanelCellPosition(col, row));
-                    ls.RowStyles.Add(new ColumnStyle(SizeType.Percent, 100.0f));
+                    ls.RowStyles.Add(new RowStyle(SizeType.Percent, 100.0f));
                     this._HotkeyButtons.Add(tsbHotkeyButton);
 
                     ButtonIndex++;
