@@ -101,7 +101,12 @@ namespace StandInServer
                     HandleRequestInfo(r.Rest());
                     break;
                 case "askface":
-                    SendFace(World.Faces.FirstOrDefault(x => x.Number == int.Parse(r.Rest())), false);
+                    {
+                        int number = int.Parse(r.Rest());
+                        Face face = World.Faces.FirstOrDefault(x => x.Number == number);
+                        if (face != null)
+                            SendFace(face, false);
+                    }
                     break;
                 case "addme":
                     HandleAddme();
