@@ -116,7 +116,7 @@ namespace Crossfire.Forms
         {
             // When a docked window has focus, it handles its own keys and the form does not turn
             // them into game input.
-            if (dpMain.ActiveContent != null)
+            if (dpMain.ActiveContent != null || dpMain.ContainsFocus)
             {
                 return false;
             }
