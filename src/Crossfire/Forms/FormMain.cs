@@ -15,7 +15,7 @@ using Common.Utility;
 using Common.Settings;
 using CrossfireCore.NewClient;
 using Crossfire.GameDialog;
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 using Crossfire.GameWindows.Settings;
 using System.Diagnostics;
 using Crossfire.Utility;
@@ -116,7 +116,7 @@ namespace Crossfire.Forms
         {
             // When a docked window has focus, it handles its own keys and the form does not turn
             // them into game input.
-            if (dpMain.ActiveContent != null)
+            if (dpMain.ActiveContent != null || dpMain.ContainsFocus)
             {
                 return false;
             }

@@ -7,13 +7,11 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using Crossfire.DockSupport;
 using Crossfire.GameSettings;
 using Crossfire.GameWindowDataBuilder;
 using Crossfire.GameWindows.Settings;
 using Crossfire.Utility;
 using Crossfire.Utility.DockContent;
-using Crossfire.Utility.Extensions;
 using Crossfire.Utility.Forms;
 
 using Common.Settings;
@@ -221,7 +219,8 @@ namespace Crossfire.GameWindows
                     // between the earlier items and the merged ones.
                     data.Items.Insert(0, new ToolStripSeparator());
                 }
-                ToolStripManager.Merge(data, menu);
+                // Appended rather than merged: mono merges only one strip into a target.
+                menu.Items.AddRange(data.Items.OfType<ToolStripItem>().ToArray());
             }
 
             data = gameData.BuildData(name + "_Help");
@@ -231,7 +230,7 @@ namespace Crossfire.GameWindows
                 {
                     data.Items.Insert(0, new ToolStripSeparator());
                 }
-                ToolStripManager.Merge(data, menu);
+                menu.Items.AddRange(data.Items.OfType<ToolStripItem>().ToArray());
             }
 
             TabPageContextMenuStrip = menu.Items.Count > 0 ? menu : null;
@@ -316,7 +315,7 @@ namespace Crossfire.GameWindows
             // Adding event and after Removing.
             if (gsCommands.DisplayCommands)
             {
-                gameInstance.MessageManager.AddClientMessage("# " + commandString, CrossfireCore.ServerConfig.NewClient.MsgSubTypeClient.Notice);
+                gameInstance.MessageManager.AddClientMessage("# " + commandString, CrossfireCore.NewClient.MsgSubTypeClient.Notice);
             }
             gameInstance.UserCommandManager.SendUserCommand(commandString);
             gameInstance.Refocus();
@@ -390,7 +389,7 @@ namespace Crossfire.GameWindows
 
             if (gsCommands.DisplayCommands)
             {
-                gameInstance.MessageManager.AddClientMessage("# " + command, CrossfireCore.ServerConfig.NewClient.MsgSubTypeClient.Notice);
+                gameInstance.MessageManager.AddClientMessage("# " + command, CrossfireCore.NewClient.MsgSubTypeClient.Notice);
             }
             gameInstance.UserCommandManager.SendUserCommand(command);
             gameInstance.Refocus();
@@ -797,7 +796,7 @@ namespace Crossfire.GameWindows
             }
         }
 
-        protected override void ResetCustomLayout()
+        public override void ResetCustomLayout()
         {
             base.ResetCustomLayout();
 

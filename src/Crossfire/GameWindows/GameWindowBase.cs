@@ -9,9 +9,10 @@ using WeifenLuo.WinFormsUI.Docking;
 using Common.Settings;
 using Crossfire.GameSettings;
 using Crossfire.Managers;
-using CrossfireCore.ServerInterface.MessageHandler;
+using static CrossfireCore.ServerInterface.MessageHandler;
 using CrossfireCore.ServerInterface;
 using Crossfire.GameWindows.Settings;
+using Crossfire.Utility;
 using Crossfire.Utility.Forms;
 using Common.WinForms;
 using Common.Utility;
@@ -92,6 +93,7 @@ namespace Crossfire.GameWindows
 					gameInstance.UserCommandManager.UnregisterUserCommand(ToggleUserCommand);
 
 					UnhookGameInstance(_gameInstance);
+					GameInstanceChanged?.Invoke(this, new InstanceChangedEventArgs<GameInstance>() { Type = ChangeTypes.Removing, Instance = _gameInstance });
 				}
 
 				_gameInstance = value;
@@ -108,9 +110,13 @@ namespace Crossfire.GameWindows
 					gameInstance.UserCommandManager.RegisterUserCommand(ToggleUserCommand, this.UserCommandHandler, "Toggles a given GameWindow");
 
 					HookGameInstance(_gameInstance);
+					GameInstanceChanged?.Invoke(this, new InstanceChangedEventArgs<GameInstance>() { Type = ChangeTypes.Adding, Instance = _gameInstance });
 				}
 			}
 		}
+
+		public event EventHandler<InstanceChangedEventArgs<GameInstance>> GameInstanceChanged;
+		public event EventHandler<InstanceChangedEventArgs<SettingsManager>> SettingsManagerChanged;
 
 		[Browsable(false)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -131,7 +137,10 @@ namespace Crossfire.GameWindows
 				}
 
 				if (_settingsManager != null)
+				{
 					UnhookSettings(_settingsManager);
+					SettingsManagerChanged?.Invoke(this, new InstanceChangedEventArgs<SettingsManager>() { Type = ChangeTypes.Removing, Instance = _settingsManager });
+				}
 
 				_settingsManager = value;
 
@@ -141,6 +150,7 @@ namespace Crossfire.GameWindows
 					gsInterface.SettingChanged += this.GsInterface_SettingChanged;
 
 					HookSettings(_settingsManager);
+					SettingsManagerChanged?.Invoke(this, new InstanceChangedEventArgs<SettingsManager>() { Type = ChangeTypes.Adding, Instance = _settingsManager });
 				}
 			}
 		}
@@ -150,6 +160,21 @@ namespace Crossfire.GameWindows
 		private void GsInterface_SettingChanged(object sender, SettingChangedEventArgs e)
 		{
 			this.InterfaceSettingsChanged(sender as GameSettingsInterface, e);
+			this.ThemeChanged(gsThemeWindow, e);
+		}
+
+		/// <summary>
+		/// The interface page is the theme page of the windows.
+		/// </summary>
+		protected GameSettingsThemeWindow gsThemeWindow { get { return gsInterface; } }
+
+		/// <summary>
+		/// The content panel stays hidden until a window puts controls in it, so it never covers
+		/// the controls of windows that place them on the form itself.
+		/// </summary>
+		private void gwContent_ControlAdded(object sender, ControlEventArgs e)
+		{
+			gwContent.Visible = true;
 		}
 
 		public static bool CheckOnlyModifier(Keys keyData)
@@ -335,7 +360,7 @@ namespace Crossfire.GameWindows
 		/// <summary>
 		/// A closed connection clears both server and player content.
 		/// </summary>
-		private void Connection_OnStatusChanged(object sender, ConnectionStatusEventArgs e) { if (e.Status == ConnectionStatus.Closed) this.UIThread(delegate () { ClearGameWindow(ClearTypeFlags.Server | ClearTypeFlags.Player); }); }
+		private void Connection_OnStatusChanged(object sender, ConnectionStatusEventArgs e) { if (e.Status == ConnectionStatuses.Disconnected) this.UIThread(delegate () { ClearGameWindow(ClearTypeFlags.Server | ClearTypeFlags.Player); }); }
 		/// <summary>
 		/// Command names the show, hide or toggle target by its Name. Name is also the first field
 		/// of the persist string.
@@ -394,6 +419,50 @@ namespace Crossfire.GameWindows
 				case ("Font"):
 					if (AutoSetInterfaceFont)
 						this.Font = InterfaceSettings.Font;
+					break;
+			}
+		}
+
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<Control> ApplyThemeBackgroundColour { get { return Enumerable.Empty<Control>(); } }
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<Control> ApplyThemeForegroundColour { get { return Enumerable.Empty<Control>(); } }
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<Control> ApplyThemeFont { get { return Enumerable.Empty<Control>(); } }
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		protected virtual IEnumerable<ToolStrip> ApplyThemeToolStrip { get { return Enumerable.Empty<ToolStrip>(); } }
+
+		/// <summary>
+		/// Applies the theme page's colours and font to the controls the window lists, and the
+		/// dock panel's theme to its tool strips.
+		/// </summary>
+		protected virtual void ThemeChanged(GameSettingsThemeWindow theme, SettingChangedEventArgs e)
+		{
+			switch (e.SettingName)
+			{
+				case nameof(GameSettingsThemeWindow.BackgroundColour):
+					foreach (Control c in ApplyThemeBackgroundColour)
+						c.BackColor = theme.BackgroundColour;
+					break;
+
+				case nameof(GameSettingsThemeWindow.ForegroundColour):
+					foreach (Control c in ApplyThemeForegroundColour)
+						c.ForeColor = theme.ForegroundColour;
+					break;
+
+				case nameof(GameSettingsThemeWindow.Font):
+					foreach (Control c in ApplyThemeFont)
+						c.Font = theme.Font;
+					break;
+
+				case nameof(GameSettingsThemeWindow.Theme):
+					if (DockPanel?.Theme != null)
+						foreach (ToolStrip ts in ApplyThemeToolStrip)
+							DockPanel.Theme.ApplyTo(ts);
 					break;
 			}
 		}
@@ -566,8 +635,19 @@ namespace Crossfire.GameWindows
 			return Name + PersistSeparator.ToString() + customLayout;
 		}
 
-		public virtual string SaveCustomLayout() { return string.Empty; }
-		public virtual void LoadCustomLayout(string layout) { }
+		/// <summary>
+		/// The string forms carry the CustomLayoutData of windows that override the data forms.
+		/// </summary>
+		public virtual string SaveCustomLayout()
+		{
+			CustomLayoutData layoutData = new CustomLayoutData();
+			SaveCustomLayout(layoutData);
+			return layoutData.ToString();
+		}
+		public virtual void LoadCustomLayout(string layout) { LoadCustomLayout(new CustomLayoutData(layout)); }
 		public virtual void ResetCustomLayout() { }
+
+		protected virtual void SaveCustomLayout(CustomLayoutData layoutData) { }
+		protected virtual void LoadCustomLayout(CustomLayoutData layoutData) { }
 	}
 }
