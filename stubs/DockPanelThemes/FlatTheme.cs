@@ -252,6 +252,18 @@ namespace WeifenLuo.WinFormsUI.Docking
             protected override void OnLayout(LayoutEventArgs levent)
             {
                 base.OnLayout(levent);
+                KeepBehind();
+            }
+
+            protected override void OnParentChanged(System.EventArgs e)
+            {
+                base.OnParentChanged(e);
+                // The panel's z-order updates bring dock windows behind the strip again.
+                if (Parent != null) Parent.Layout += (s, a) => KeepBehind();
+            }
+
+            private void KeepBehind()
+            {
                 if (Parent != null && Parent.Controls.GetChildIndex(this) != Parent.Controls.Count - 1)
                 {
                     SendToBack();
