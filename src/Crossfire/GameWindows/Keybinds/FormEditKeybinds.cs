@@ -25,7 +25,7 @@ namespace Crossfire.GameWindows.Keybinds
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            ClientSize = new Size(360, 190);
+            ClientSize = new Size(400, 190);
 
             var layout = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
             layout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
@@ -37,7 +37,7 @@ namespace Crossfire.GameWindows.Keybinds
             cmbLocation = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
             cmbLocation.Items.AddRange(Enum.GetValues(typeof(KeybindManager.KeybindLocations)).Cast<object>().ToArray());
             txtCommand = new TextBox() { Dock = DockStyle.Fill };
-            chkEditMode = new CheckBox() { Text = "Edit mode: put the command on the command line", AutoSize = true };
+            chkEditMode = new CheckBox() { Text = "Edit mode: only fill in the command line", AutoSize = true };
 
             var btnOK = new Button() { Text = "OK", DialogResult = DialogResult.OK };
             var btnCancel = new Button() { Text = "Cancel", DialogResult = DialogResult.Cancel };
