@@ -16,14 +16,14 @@ namespace ClientTests.Client
     public abstract class ClientTestBase : IDisposable
     {
         private readonly string _OldDirectory = Directory.GetCurrentDirectory();
+        private readonly string _Directory = Path.Combine(Path.GetTempPath(), "clienttest-" + Guid.NewGuid().ToString("N"));
         private readonly System.Windows.Forms.Timer _MessageBoxCloser = new System.Windows.Forms.Timer() { Interval = 50 };
         protected readonly List<string> MessageBoxes = new List<string>();
 
         protected ClientTestBase()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "clienttest-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Directory.SetCurrentDirectory(dir);
+            Directory.CreateDirectory(_Directory);
+            Directory.SetCurrentDirectory(_Directory);
 
             // Mono's message box is a form of its own; its text is kept in a private field.
             _MessageBoxCloser.Tick += (s, e) =>
@@ -46,6 +46,7 @@ namespace ClientTests.Client
                 form.Dispose();
             }
             Directory.SetCurrentDirectory(_OldDirectory);
+            Directory.Delete(_Directory, true);
         }
 
         protected static void WaitUntil(Func<bool> condition, int seconds = 10, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)

@@ -1,7 +1,9 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Common.Settings;
+using Common.WinForms;
 using Crossfire;
 using Crossfire.GameDialog;
 using Crossfire.GameSettings;
@@ -77,6 +79,33 @@ namespace ClientTests.Client
             WaitUntil(() => played() == DialogResult.OK);
             Assert.True(Game.ValidPlayer);
             Assert.Equal("Hero", Game.PlayerManager.Player.Name);
+        }
+
+        [Fact]
+        public void CharacterCreatedFromAChosenRaceAndClassIsAddedToTheAccount()
+        {
+            Connect();
+            Client.Username = World.AccountName;
+            Client.Password = World.AccountPassword;
+            var login = Open(new GameDialogAccountLogin());
+            WaitUntil(() => login() == DialogResult.OK);
+            WaitUntil(() => Game.Info.NewCharacterInfo != null && Game.Info.StartingMaps.Count > 0
+                && Game.Info.Races.Count > 1 && Game.Info.Races.Values.Concat(Game.Info.Classes.Values).All(x => x.Name != null));
+
+            var dialog = new GameDialogCreatePlayer();
+            var created = Open(dialog);
+            dialog.Controls["txtName"].Text = "Newcomer";
+            var race = (ComboBox)dialog.Controls["cmbRace"];
+            var cls = (ComboBox)dialog.Controls["cmbClass"];
+            race.SelectedIndex = race.Items.Count - 1;
+            cls.SelectedIndex = cls.Items.Count - 1;
+            ((Button)dialog.Controls["btnCreateCharacter"]).PerformClick();
+
+            WaitUntil(() => created() == DialogResult.OK);
+            var character = Server.World.AccountCharacters[World.AccountName].Last();
+            Assert.Equal("Newcomer", character.Name);
+            Assert.Equal(race.GetSelectedItem<ReplyInfo.RaceClassInfo>().Arch, character.Race);
+            Assert.Equal(cls.GetSelectedItem<ReplyInfo.RaceClassInfo>().Arch, character.Class);
         }
 
         [Fact]
