@@ -33,7 +33,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             Border = border;
 
             ColorPalette = new DockPanelColorPalette(this);
-            ToolStripRenderer = new VisualStudioToolStripRenderer(ColorPalette);
+            ToolStripRenderer = new CheckRenderer(ColorPalette);
 
             Extender.DockPaneStripFactory = this;
             Extender.DockPaneCaptionFactory = this;
@@ -82,6 +82,23 @@ namespace WeifenLuo.WinFormsUI.Docking
         DockOutlineBase DockPanelExtender.IDockOutlineFactory.CreateDockOutline() => new Outline(this);
         DockPanel.IPaneIndicator DockPanelExtender.IPaneIndicatorFactory.CreatePaneIndicator(ThemeBase theme) => new PaneIndicator(this);
         DockPanel.IPanelIndicator DockPanelExtender.IPanelIndicatorFactory.CreatePanelIndicator(DockStyle style, ThemeBase theme) => new PanelIndicator(style, this);
+
+        /// <summary>
+        /// Mono hands a menu item's check to the renderer without an image, which DockPanelSuite's
+        /// renderer draws; the item's own image, or else a plain check glyph, stands in for it.
+        /// </summary>
+        private class CheckRenderer : VisualStudioToolStripRenderer
+        {
+            public CheckRenderer(DockPanelColorPalette palette) : base(palette) { }
+
+            protected override void OnRenderItemCheck(ToolStripItemImageRenderEventArgs e)
+            {
+                if (e.Image != null || e.Item.Image != null)
+                    base.OnRenderItemCheck(e.Image != null ? e : new ToolStripItemImageRenderEventArgs(e.Graphics, e.Item, e.Item.Image, e.ImageRectangle));
+                else
+                    ControlPaint.DrawMenuGlyph(e.Graphics, e.ImageRectangle, MenuGlyph.Checkmark);
+            }
+        }
 
         private class FlatDockWindow : DockWindow
         {

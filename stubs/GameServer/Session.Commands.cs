@@ -133,6 +133,8 @@ namespace StandInServer
                 case "fire_stop":
                     SetStatFlag(FireOn, false);
                     return;
+                case "stay":
+                    return;
             }
 
             if (direction >= 0)

@@ -77,6 +77,10 @@ namespace Crossfire.Forms
             InitializeComponent();
 
             SetupLayoutMenu();
+            // The lock shows the dock panel's own state. DockPanelSuite keeps end-user docking off
+            // under mono, where turning it on throws, so there the lock stays on.
+            lockDockingToolStripMenuItem.Checked = !dpMain.AllowEndUserDocking;
+            lockDockingToolStripMenuItem.Enabled = dpMain.AllowEndUserDocking;
             SetupSettings();
             // The returned index marks where FormMain_Load inserts the promoted context-menu
             // entries.

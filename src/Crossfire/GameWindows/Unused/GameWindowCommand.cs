@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Windows.Forms;
@@ -30,6 +31,11 @@ namespace Crossfire.GameWindows.Unused
         }
 
         public override Image ToolMenuImage => Properties.Resources.GlobalOffset_16x;
+
+        /// <summary>
+        /// The message box keeps its keys, so text typed there is not sent to the game as key presses.
+        /// </summary>
+        public override IEnumerable<Control> DefaultKeyboardHandling => new Control[] { txtMessage };
 
         /// <summary>
         /// Each movement button's Tag is its command, lower-cased before sending. For example,
