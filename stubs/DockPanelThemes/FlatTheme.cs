@@ -33,7 +33,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             Border = border;
 
             ColorPalette = new DockPanelColorPalette(this);
-            ToolStripRenderer = new CheckRenderer(ColorPalette);
+            ToolStripRenderer = new MenuRenderer(ColorPalette, fore);
 
             Extender.DockPaneStripFactory = this;
             Extender.DockPaneCaptionFactory = this;
@@ -84,19 +84,21 @@ namespace WeifenLuo.WinFormsUI.Docking
         DockPanel.IPanelIndicator DockPanelExtender.IPanelIndicatorFactory.CreatePanelIndicator(DockStyle style, ThemeBase theme) => new PanelIndicator(style, this);
 
         /// <summary>
-        /// Mono hands a menu item's check to the renderer without an image, which DockPanelSuite's
-        /// renderer draws; the item's own image, or else a plain check glyph, stands in for it.
+        /// Mono hands a checked menu item without an image of its own no check image, which the
+        /// renderer draws; such an item gets a plain check mark.
         /// </summary>
-        private class CheckRenderer : VisualStudioToolStripRenderer
+        private class MenuRenderer : VisualStudioToolStripRenderer
         {
-            public CheckRenderer(DockPanelColorPalette palette) : base(palette) { }
+            private readonly Color _fore;
+
+            public MenuRenderer(DockPanelColorPalette palette, Color fore) : base(palette) => _fore = fore;
 
             protected override void OnRenderItemCheck(ToolStripItemImageRenderEventArgs e)
             {
-                if (e.Image != null || e.Item.Image != null)
-                    base.OnRenderItemCheck(e.Image != null ? e : new ToolStripItemImageRenderEventArgs(e.Graphics, e.Item, e.Item.Image, e.ImageRectangle));
+                if (e.Image != null)
+                    base.OnRenderItemCheck(e);
                 else
-                    ControlPaint.DrawMenuGlyph(e.Graphics, e.ImageRectangle, MenuGlyph.Checkmark);
+                    ControlPaint.DrawMenuGlyph(e.Graphics, e.ImageRectangle, MenuGlyph.Checkmark, _fore, Color.Transparent);
             }
         }
 
