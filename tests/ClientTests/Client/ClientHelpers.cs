@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Common.Plugins;
 using Xunit;
 
 namespace ClientTests.Client
@@ -24,6 +25,10 @@ namespace ClientTests.Client
         {
             Directory.CreateDirectory(_Directory);
             Directory.SetCurrentDirectory(_Directory);
+            // A loaded FormMain adds the client to the process-wide plug-in catalog, whose window loader refuses any
+            // later change; each test's FormMain starts from a catalog of its own.
+            typeof(GlobalSettings).GetField("<Catalog>k__BackingField", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(null, new System.ComponentModel.Composition.Hosting.AggregateCatalog());
 
             // Mono's message box is a form of its own; its text is kept in a private field.
             _MessageBoxCloser.Tick += (s, e) =>
