@@ -197,11 +197,29 @@ namespace StandInServer
                     Send(new Packet("drawinfo").Text($"0 {Player.Name} the {World.FindRaceClass(Player.Race).Name} {World.FindRaceClass(Player.Class).Name} (level {Player.Level})"));
                     break;
                 case "help":
-                    Message(0, 10, 16, "Commands: directions, apply, examine, take, drop, rename, pickup, quest, knowledge, cast, forget, rotateshoottype, say, shout, resistances, who, delete.");
+                    Message(0, 10, 16, "Commands: directions, apply, examine, take, drop, rename, pickup, quest, knowledge, cast, forget, rotateshoottype, say, shout, resistances, who, delete, password.");
                     break;
                 case "delete":
                     PendingReply = answer => Message(0, 10, 12, answer.StartsWith("y") ? "You answered yes; but this stand-in keeps its characters." : "You answered no; nothing happens.");
                     Send(new Packet("query").Text("1 Do you really want to delete your character?"));
+                    break;
+                case "password":
+                    PendingReply = current =>
+                    {
+                        if (current != Player.Password)
+                        {
+                            Failure("password", "The current password is wrong.");
+                            return;
+                        }
+                        PendingReply = password =>
+                        {
+                            lock (World.Lock)
+                                Player.Password = password;
+                            Message(0, 10, 12, "Your password was changed.");
+                        };
+                        Send(new Packet("query").Text("4 Please enter your new password."));
+                    };
+                    Send(new Packet("query").Text("4 Password change.\nPlease enter your current password."));
                     break;
                 default:
                     Message(3, 10, 11, $"Unknown command: {command}");
