@@ -104,6 +104,7 @@ namespace ClientTests.Layouts
             int defaultSplitter = splitter.SplitterDistance;
             Window<GameWindowCriticalMessages>().Hide();
             Window<GameWindowMagicMap>().Show();
+            Window<GameWindowSettings>().Show();
             splitter.SplitterDistance = defaultSplitter + 40;
             string saved = Places();
 
@@ -111,10 +112,11 @@ namespace ClientTests.Layouts
             Assert.True(File.Exists("Custom1.layout"));
             Click("reloadLayoutToolStripMenuItem", FormMain.LayoutLocations.Default);
             Assert.Equal(defaults, Places());
-            Assert.Equal(defaultSplitter, splitter.SplitterDistance);
+            Window<GameWindowSettings>().Show();
+            WaitUntil(() => splitter.SplitterDistance == defaultSplitter);
             Click("reloadLayoutToolStripMenuItem", FormMain.LayoutLocations.Custom1);
             Assert.Equal(saved, Places());
-            Assert.Equal(defaultSplitter + 40, splitter.SplitterDistance);
+            WaitUntil(() => splitter.SplitterDistance == defaultSplitter + 40);
 
             Click("saveLayoutToolStripMenuItem", FormMain.LayoutLocations.Global);
 

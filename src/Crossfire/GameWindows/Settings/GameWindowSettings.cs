@@ -19,6 +19,7 @@ namespace Crossfire.GameWindows.Settings
   public partial class GameWindowSettings : GameWindowBase
   {
     private int _defaultSplitterDistance;
+    private int _layoutSplitterDistance;
 
     /// <summary>
     /// Display Setup
@@ -101,6 +102,13 @@ namespace Crossfire.GameWindows.Settings
     {
       base.OnSizeChanged(e);
       lvSettings.AutoResizeLastColumn();
+      // A layout is read while the window is still docked narrow, which cuts the splitter down;
+      // the distance it holds is set again once the window is wide enough.
+      if (_layoutSplitterDistance > 0 && splitContainer1.Width - splitContainer1.SplitterWidth - splitContainer1.Panel2MinSize >= _layoutSplitterDistance)
+      {
+        splitContainer1.SplitterDistance = _layoutSplitterDistance;
+        _layoutSplitterDistance = 0;
+      }
     }
 
     private void splitContainer1_SplitterMoved(object sender, SplitterEventArgs e)
@@ -183,13 +191,13 @@ namespace Crossfire.GameWindows.Settings
       int n;
       if (int.TryParse(layout, out n))
       {
-        splitContainer1.SplitterDistance = n;
+        splitContainer1.SplitterDistance = _layoutSplitterDistance = n;
       }
     }
 
     public override void ResetCustomLayout()
     {
-      splitContainer1.SplitterDistance = _defaultSplitterDistance;
+      splitContainer1.SplitterDistance = _layoutSplitterDistance = _defaultSplitterDistance;
     }
   }
 }
