@@ -236,8 +236,9 @@ namespace StandInServer
             Message(0, 13, 1, to == 0 ? $"You drop {what}." : to == World.PlayerTag ? $"You pick up {what}." : $"You put {what} in the {container.Name}.");
             SendPlayerWeight();
 
-            if (moving.Name == "rusty ring" && to == World.PlayerTag)
-                AdvanceQuest(1);
+            // Picked up, then dropped again for its owner.
+            if (moving.Name == "rusty ring")
+                AdvanceQuest(1, to == World.PlayerTag ? 0 : to == 0 ? 1 : -1);
         }
 
         private void LockItem(int tag, bool locked)

@@ -1,6 +1,7 @@
-// Quests, knowledge and spells of the stand-in server: addquest/updquest with the quest
-// commands, addknowledge with the knowledge commands, addspell and cast (magic mapping), updspell
-// when a worn amulet changes what spells cost, delspell when a spell is forgotten.
+// Quests, knowledge and spells of the stand-in server: addquest/updquest (a quest's last step
+// ends it) with the quest commands, addknowledge with the knowledge commands, addspell and cast
+// (magic mapping), updspell when a worn amulet changes what spells cost, delspell when a spell is
+// forgotten.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -38,7 +39,8 @@ namespace StandInServer
 
         private static QuestData[] NewQuests() => new[]
         {
-            new QuestData { Code = 1, Title = "The Lost Ring", Steps = new[] { "Find the lost ring somewhere in town.", "Bring the rusty ring back to its owner." } },
+            new QuestData { Code = 1, Title = "The Lost Ring", Steps = new[] { "Find the lost ring somewhere in town.", "Bring the rusty ring back to its owner.",
+                "You left the rusty ring where its owner will find it." } },
             new QuestData { Code = 2, Title = "Rat Problem", End = 1, Steps = new[] { "You cleared the cellar of rats." } },
             new QuestData { Code = 3, Title = "Daily Bread", Replay = 1, End = 1, Steps = new[] { "You brought the baker his flour. He will want more tomorrow." } },
         };
@@ -54,12 +56,16 @@ namespace StandInServer
             Send(p);
         }
 
-        private void AdvanceQuest(int code)
+        /// <summary>
+        /// Moves the quest on when it is at the given step.
+        /// </summary>
+        private void AdvanceQuest(int code, int fromStep)
         {
             QuestData q = Quests.First(x => x.Code == code);
-            if (q.Step + 1 >= q.Steps.Length)
+            if (q.Step != fromStep || q.Step + 1 >= q.Steps.Length)
                 return;
             q.Step++;
+            q.End = q.Step + 1 == q.Steps.Length ? 1 : 0;
             Send(new Packet("updquest").U32(q.Code).U8(q.End).Len16(q.Steps[q.Step]));
             Message(0, 10, 9, $"New step in quest {q.Title}: {q.Steps[q.Step]}");
         }
@@ -91,10 +97,16 @@ namespace StandInServer
             var entry = Knowledge.FirstOrDefault(x => args.Length > 1 && x.Id.ToString() == args[1]);
             if (args[0] == "show" && entry.Title != null)
                 Message(0, 10, 8, $"{entry.Title}\n{entry.Text}");
-            else if (args[0] == "list" || args[0] == "")
-                Message(0, 10, 8, "You know:\n" + string.Join("\n", Knowledge.Select(x => $"{x.Id} {x.Type}: {x.Title}")));
+            else if (args[0] == "list" || args[0] == "" || args[0] == "search")
+            {
+                // list [type or its name], search <words in the title or text>
+                string words = string.Join(" ", args.Skip(1));
+                var known = Knowledge.Where(x => args[0] == "search" ? (x.Title + " " + x.Text).Contains(words)
+                    : words == "" || World.KnowledgeTypes.Any(t => t.Type == x.Type && (t.Type == words || t.Name == words)));
+                Message(0, 10, 8, known.Any() ? "You know:\n" + string.Join("\n", known.Select(x => $"{x.Id} {x.Type}: {x.Title}")) : "You know nothing of that.");
+            }
             else
-                Message(3, 10, 11, "Syntax: knowledge list | knowledge show <number>");
+                Message(3, 10, 11, "Syntax: knowledge list [type] | knowledge search <text> | knowledge show <number>");
         }
 
         /// <summary>
