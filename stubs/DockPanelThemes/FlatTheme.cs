@@ -33,7 +33,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             Border = border;
 
             ColorPalette = new DockPanelColorPalette(this);
-            ToolStripRenderer = new VisualStudioToolStripRenderer(ColorPalette);
+            ToolStripRenderer = new MenuRenderer(ColorPalette, fore);
 
             Extender.DockPaneStripFactory = this;
             Extender.DockPaneCaptionFactory = this;
@@ -82,6 +82,25 @@ namespace WeifenLuo.WinFormsUI.Docking
         DockOutlineBase DockPanelExtender.IDockOutlineFactory.CreateDockOutline() => new Outline(this);
         DockPanel.IPaneIndicator DockPanelExtender.IPaneIndicatorFactory.CreatePaneIndicator(ThemeBase theme) => new PaneIndicator(this);
         DockPanel.IPanelIndicator DockPanelExtender.IPanelIndicatorFactory.CreatePanelIndicator(DockStyle style, ThemeBase theme) => new PanelIndicator(style, this);
+
+        /// <summary>
+        /// Mono hands a checked menu item without an image of its own no check image, which the
+        /// renderer draws; such an item gets a plain check mark.
+        /// </summary>
+        private class MenuRenderer : VisualStudioToolStripRenderer
+        {
+            private readonly Color _fore;
+
+            public MenuRenderer(DockPanelColorPalette palette, Color fore) : base(palette) => _fore = fore;
+
+            protected override void OnRenderItemCheck(ToolStripItemImageRenderEventArgs e)
+            {
+                if (e.Image != null)
+                    base.OnRenderItemCheck(e);
+                else
+                    ControlPaint.DrawMenuGlyph(e.Graphics, e.ImageRectangle, MenuGlyph.Checkmark, _fore, Color.Transparent);
+            }
+        }
 
         private class FlatDockWindow : DockWindow
         {

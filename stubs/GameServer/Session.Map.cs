@@ -1,5 +1,7 @@
 // The map of the stand-in server: newmap and map2 of the view around the player, movement
-// (a scroll then the view again, and the ground under the player), the trap, and the magic map.
+// (a scroll then the view again, and the ground under the player), stairs to another map, the trap,
+// and the magic map.
+using System;
 using System.Linq;
 
 namespace StandInServer
@@ -35,9 +37,9 @@ namespace StandInServer
                     p.U16(((vx + CoordOffset) << 10) | ((vy + CoordOffset) << 4)).U8(0);
                     if (tile != ' ')
                     {
-                        p.U8((2 << 5) | 0x10).U16(tile == '#' || tile == 'L' ? 2 : 1);
-                        if (tile == 'T')
-                            p.U8((2 << 5) | 0x13).U16(20);
+                        p.U8((2 << 5) | 0x10).U16(tile == '#' || tile == 'L' ? 2 : tile == ',' ? 28 : 1);
+                        if (tile == 'T' || tile == '>' || tile == '<')
+                            p.U8((2 << 5) | 0x11).U16(tile == 'T' ? 20 : 27);
                         if (tile == 'L')
                             p.U8((3 << 5) | 0x11).U16(0x8000 | 1).U8(4);
                         ItemData item = Items.FirstOrDefault(x => x.Location == 0 && x.X == wx && x.Y == wy);
@@ -60,7 +62,17 @@ namespace StandInServer
 
             X += dx;
             Y += dy;
-            SendView(dx, dy);
+            if (tile == '>' || tile == '<')
+            {
+                // The stairs lead onto the other stairs, a map of its own: a new map, then its view.
+                char other = tile == '>' ? '<' : '>';
+                Y = Array.FindIndex(World.Map, x => x.Contains(other));
+                X = World.Map[Y].IndexOf(other);
+                Send(new Packet("newmap"));
+                SendView(0, 0);
+            }
+            else
+                SendView(dx, dy);
             SendGround();
 
             if (tile == '^')

@@ -85,20 +85,21 @@ namespace StandInServer
         public long[] ExperienceTable = Enumerable.Range(1, 20).Select(l => l == 1 ? 0L : 1000L * (1L << (l - 2))).ToArray();
 
         /// <summary>
-        /// The map: '#' wall, '.' grass, 'T' tree, '^' a hidden trap, 'L' a torch on a wall.
+        /// The map: '#' wall, '.' grass, ',' a wooden floor, 'T' tree, '^' a hidden trap, 'L' a torch
+        /// on a wall, '>' stairs down to the cellar on the right (out of sight of the rest), '<' back.
         /// </summary>
         public string[] Map =
         {
-            "################",
-            "#..............#",
-            "#..T.......T...#",
-            "#..............#",
-            "#.....####.....#",
-            "#.....#..L.....#",
+            "################             ########",
+            "#..............#             #......#",
+            "#..T.......T...#             #.<..T.#",
+            "#..............#             #......#",
+            "#.....####.....#             ########",
+            "#.....#,,L.....#",
             "#..............#",
             "#..T...........#",
             "#.........^....#",
-            "#..............#",
+            "#...........>..#",
             "#..............#",
             "#...T......T...#",
             "#..............#",
@@ -117,7 +118,7 @@ namespace StandInServer
             };
 
             string[] names = { "grass", "wall", "human", "elf", "sword", "armour", "bread", "coin", "sack", "ring", "potion", "scroll", "amulet",
-                "dagger", "book", "sign", "apple", "torch.1", "torch.2", "tree", "kobold", "rat", "flask", "quest", "spell", "dwarf" };
+                "dagger", "book", "sign", "apple", "torch.1", "torch.2", "tree", "kobold", "rat", "flask", "quest", "spell", "dwarf", "stairs", "floor" };
             Faces = names.Select((name, i) => new Face { Number = i + 1, Name = name + ".111", Colour = Color.FromArgb(40 + (i * 67) % 200, 40 + (i * 113) % 200, 40 + (i * 29) % 200) }).ToList();
             foreach (Face face in Faces)
             {

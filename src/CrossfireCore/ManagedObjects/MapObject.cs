@@ -25,6 +25,8 @@ namespace CrossfireCore.ManagedObjects
         public bool IsEmpty => Cells.Count == 0;
 
         private Dictionary<(int, int), MapCell> _Index;
+        // The server's thread adds cells while the windows read them.
+        private readonly object _Lock = new object();
 
         private Dictionary<(int, int), MapCell> Index
         {
@@ -38,13 +40,20 @@ namespace CrossfireCore.ManagedObjects
 
         public MapCell GetCell(int x, int y)
         {
-            return Index.TryGetValue((x, y), out MapCell cell) ? cell : null;
+            lock (_Lock)
+                return Index.TryGetValue((x, y), out MapCell cell) ? cell : null;
         }
 
         /// <summary>
         /// Adds the cell or replaces the one at its coordinates, widening the bounds to hold it.
         /// </summary>
         public void SetCell(MapCell cell)
+        {
+            lock (_Lock)
+                SetCellLocked(cell);
+        }
+
+        private void SetCellLocked(MapCell cell)
         {
             MapCell old = GetCell(cell.WorldX, cell.WorldY);
             if (old != null)

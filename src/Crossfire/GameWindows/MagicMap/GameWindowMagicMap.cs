@@ -46,11 +46,19 @@ namespace Crossfire.GameWindows.MagicMap
         protected override void HookGameInstance(GameInstance gameInstance)
         {
             gameInstance.ServerToClient.MagicMap += new EventHandler<MagicMapEventArgs>(ServerToClient_MagicMap);
+            if (gameInstance.MapWindow == null)
+            {
+                gameInstance.MapWindow = this;
+            }
         }
 
         protected override void UnhookGameInstance(GameInstance gameInstance)
         {
             gameInstance.ServerToClient.MagicMap -= new EventHandler<MagicMapEventArgs>(ServerToClient_MagicMap);
+            if (gameInstance.MapWindow == this)
+            {
+                gameInstance.MapWindow = null;
+            }
         }
 
         protected override void ClearGameWindow(ClearTypeFlags ClearTypes)

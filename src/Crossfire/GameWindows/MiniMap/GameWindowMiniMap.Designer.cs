@@ -36,6 +36,8 @@ namespace Crossfire.GameWindows.MiniMap
             this.tsMiniMap = new IxriTo.WinForms.Controls.ExtendedToolStrip();
             this.tsbToggleMapList = new IxriTo.WinForms.Controls.BindableToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsbSaveMap = new System.Windows.Forms.ToolStripButton();
+            this.tsbLoadMap = new System.Windows.Forms.ToolStripButton();
             this.tsbRenameMap = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.tsbMerge = new System.Windows.Forms.ToolStripButton();
@@ -83,6 +85,8 @@ namespace Crossfire.GameWindows.MiniMap
             this.tsMiniMap.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsbToggleMapList,
             this.toolStripSeparator1,
+            this.tsbSaveMap,
+            this.tsbLoadMap,
             this.tsbRenameMap,
             this.toolStripSeparator2,
             this.tsbMerge,
@@ -111,6 +115,26 @@ namespace Crossfire.GameWindows.MiniMap
             //
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(6, 23);
+            //
+            // tsbSaveMap
+            //
+            this.tsbSaveMap.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.tsbSaveMap.Image = global::Crossfire.Properties.Resources.SaveTable_16x;
+            this.tsbSaveMap.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsbSaveMap.Name = "tsbSaveMap";
+            this.tsbSaveMap.Size = new System.Drawing.Size(23, 20);
+            this.tsbSaveMap.Text = "Save Selected Map";
+            this.tsbSaveMap.Click += new System.EventHandler(this.tsbSaveMap_Click);
+            //
+            // tsbLoadMap
+            //
+            this.tsbLoadMap.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.tsbLoadMap.Image = global::Crossfire.Properties.Resources.Download_16x;
+            this.tsbLoadMap.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsbLoadMap.Name = "tsbLoadMap";
+            this.tsbLoadMap.Size = new System.Drawing.Size(23, 20);
+            this.tsbLoadMap.Text = "Load Maps";
+            this.tsbLoadMap.Click += new System.EventHandler(this.tsbLoadMap_Click);
             //
             // tsbRenameMap
             //
@@ -195,6 +219,8 @@ namespace Crossfire.GameWindows.MiniMap
         private System.Windows.Forms.ToolStripButton tsbClearSavedMaps;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private IxriTo.WinForms.Controls.BindableToolStripButton tsbToggleMapList;
+        private System.Windows.Forms.ToolStripButton tsbSaveMap;
+        private System.Windows.Forms.ToolStripButton tsbLoadMap;
         private System.Windows.Forms.ToolStripButton tsbRenameMap;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripButton tsbDeleteMap;

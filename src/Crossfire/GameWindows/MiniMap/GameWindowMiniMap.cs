@@ -126,6 +126,9 @@ public partial class GameWindowMiniMap : GameWindow, IGameWindowMap {
                 e.Instance.MapManager.AfterNewMap += MapManager_AfterNewMap;
                 e.Instance.MapManager.AfterMapUpdated += MapManager_AfterMapUpdated;
                 e.Instance.ServerToClient.Setup += ServerToClient_Setup;
+                if( e.Instance.MapWindow == null ) {
+                    e.Instance.MapWindow = this;
+                }
 
                 // Makes sure the live row exists before any snapshot logic, which reads index 0.
                 if( lbSavedMaps.Items.Count == 0 ) {
@@ -139,6 +142,9 @@ public partial class GameWindowMiniMap : GameWindow, IGameWindowMap {
                 e.Instance.MapManager.AfterNewMap -= MapManager_AfterNewMap;
                 e.Instance.MapManager.AfterMapUpdated -= MapManager_AfterMapUpdated;
                 e.Instance.ServerToClient.Setup -= ServerToClient_Setup;
+                if( e.Instance.MapWindow == this ) {
+                    e.Instance.MapWindow = null;
+                }
 
                 break;
         }
