@@ -31,8 +31,6 @@ public class KeybindManager {
     Character = 1,
   }
 
-  private static readonly string[] Directions = { "stay", "north", "northeast", "east", "southeast", "south", "southwest", "west", "northwest" };
-
   private readonly SocketConnection _Connection;
   private string _PlayerName = string.Empty;
 
@@ -43,7 +41,7 @@ public class KeybindManager {
   public KeybindManager(SocketConnection Connection, MessageBuilder Builder, MessageHandler Handler) {
     _Connection = Connection;
 
-    BindingStore[KeybindLocations.Global] = LoadBindings(KeybindLocations.Global) ?? DefaultBindings();
+    BindingStore[KeybindLocations.Global] = LoadBindings(KeybindLocations.Global) ?? new KeybindGroup();
     BindingStore[KeybindLocations.Character] = new KeybindGroup();
 
     Handler.Player += (s, e) => SetPlayer(e.tag == 0 ? string.Empty : e.PlayerName);
@@ -96,25 +94,6 @@ public class KeybindManager {
     _PlayerName = playerName;
     BindingStore[KeybindLocations.Character] = LoadBindings(KeybindLocations.Character) ?? new KeybindGroup();
     KeybindsChanged?.Invoke(this, new KeybindsChangedEventArgs());
-  }
-
-  /// <summary>
-  /// Used until Global.keybinds is saved: the keypad moves, and with Fire or Run held fires or
-  /// runs that way; releasing Fire or Run stops.
-  /// </summary>
-  private static KeybindGroup DefaultBindings() {
-    var group = new KeybindGroup();
-    // Keypad digit to direction: 8 is north, then clockwise; 5 stays.
-    int[] direction = { 0, 6, 5, 4, 7, 0, 3, 8, 1, 2 };
-    for (int digit = 1; digit <= 9; digit++) {
-      var key = Keys.NumPad0 + digit;
-      group.KeyBindings.Add(new KeyBind() { Key = key, Command = Directions[direction[digit]] });
-      group.KeyBindings.Add(new KeyBind() { Key = key, Modifier = ModifierBinding.ModifierKeys.Fire, Command = "fire " + direction[digit] });
-      group.KeyBindings.Add(new KeyBind() { Key = key, Modifier = ModifierBinding.ModifierKeys.Run, Command = "run " + direction[digit] });
-    }
-    group.ModifierBindings.Add(new ModifierBinding(ModifierBinding.ModifierKeys.Fire, ModifierBinding.KeypressTypes.Up, "fire_stop"));
-    group.ModifierBindings.Add(new ModifierBinding(ModifierBinding.ModifierKeys.Run, ModifierBinding.KeypressTypes.Up, "run_stop"));
-    return group;
   }
 }
 }

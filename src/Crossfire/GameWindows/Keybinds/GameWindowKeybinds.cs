@@ -251,7 +251,9 @@ namespace Crossfire.GameWindows.Keybinds
             using (var dlg = new FormEditKeybinds())
             {
                 dlg.Command = Command;
-                if (dlg.ShowDialog(this) == DialogResult.OK)
+                // "bind" may come while this window was never shown: the main form owns the
+                // dialog, as mono would otherwise make this window's handle a top-level one.
+                if (dlg.ShowDialog(DockPanel.FindForm()) == DialogResult.OK)
                 {
                     KeyBind bind = new KeyBind() { Key = dlg.Key, Modifier = dlg.Modifier, EditMode = dlg.EditMode, Command = dlg.Command };
                     gameInstance.KeybindManager.BindingStore[dlg.BindLocation].KeyBindings.Add(bind);
