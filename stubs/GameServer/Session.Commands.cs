@@ -165,6 +165,24 @@ namespace StandInServer
                 case "rename":
                     RenameItem(args);
                     break;
+                case "dropall":
+                    DropAll(args, repeat);
+                    break;
+                case "empty":
+                    EmptyContainer(FindItem(args));
+                    break;
+                case "inventory":
+                    Message(0, 10, 15, string.Join("\n", Items.Where(x => x.Location == World.PlayerTag).Select(x => $"{(x.Nrof > 1 ? x.Nrof + " " + x.Plural : x.Name)}  {x.Weight * x.Nrof / 1000.0:0.###} kg"))
+                        + $"\nTotal weight: {CarriedWeight / 1000.0:0.###} kg");
+                    break;
+                case "applymode":
+                    ApplyMode = new[] { "nochoice", "never", "always" }.Contains(args) ? args : ApplyMode;
+                    Message(0, 10, 7, $"Your apply mode is: {ApplyMode}");
+                    break;
+                case "search-items":
+                    SearchItems = args;
+                    Message(0, 10, 7, args == "" ? "Search mode turned off." : $"Searching for '{args}'.");
+                    break;
                 case "pickup":
                     PickupFlags = long.TryParse(args, out long flags) ? flags : PickupFlags;
                     Send(new Packet("pickup").U32(PickupFlags));
@@ -199,7 +217,7 @@ namespace StandInServer
                     Send(new Packet("drawinfo").Text($"0 {Player.Name} the {World.FindRaceClass(Player.Race).Name} {World.FindRaceClass(Player.Class).Name} (level {Player.Level})"));
                     break;
                 case "help":
-                    Message(0, 10, 16, "Commands: directions, apply, examine, take, drop, rename, pickup, quest, knowledge, cast, forget, rotateshoottype, say, shout, resistances, who, delete, password.");
+                    Message(0, 10, 16, "Commands: directions, apply, examine, take, drop, dropall, empty, inventory, applymode, search-items, rename, pickup, quest, knowledge, cast, forget, rotateshoottype, say, shout, resistances, who, delete, password.");
                     break;
                 case "delete":
                     PendingReply = answer => Message(0, 10, 12, answer.StartsWith("y") ? "You answered yes; but this stand-in keeps its characters." : "You answered no; nothing happens.");

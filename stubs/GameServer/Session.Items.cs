@@ -23,6 +23,7 @@ namespace StandInServer
         private List<ItemData> Items;
         private ItemData OpenContainer;
         private int NextTag = 2000;
+        private string ApplyMode = "nochoice", SearchItems = "";
 
         private static List<ItemData> NewItems()
         {
@@ -239,6 +240,42 @@ namespace StandInServer
             // Picked up, then dropped again for its owner.
             if (moving.Name == "rusty ring")
                 AdvanceQuest(1, to == World.PlayerTag ? 0 : to == 0 ? 1 : -1);
+        }
+
+        /// <summary>
+        /// dropall [weapons|armor|misc]: nrof of each carried item (0 = all) that is neither applied nor locked.
+        /// </summary>
+        private void DropAll(string what, int nrof)
+        {
+            foreach (ItemData item in Items.Where(x => x.Location == World.PlayerTag && (x.Flags & (Applied | Locked)) == 0
+                && (what == "" || what == (x.Kind == "weapon" ? "weapons" : x.Kind == "armour" ? "armor" : "misc"))).ToList())
+                MoveItem(0, item, nrof);
+        }
+
+        /// <summary>
+        /// empty &lt;container&gt;: its contents go to the ground.
+        /// </summary>
+        private void EmptyContainer(ItemData container)
+        {
+            if (container?.Kind != "container")
+            {
+                Message(3, 10, 11, "Syntax: empty <container>");
+                return;
+            }
+            List<ItemData> contents = Items.Where(x => x.Location == container.Tag).ToList();
+            if (contents.Count == 0)
+                Message(0, 13, 2, $"The {container.Name} is empty.");
+            foreach (ItemData item in contents)
+                MoveItem(0, item, 0);
+        }
+
+        /// <summary>
+        /// search-items &lt;text&gt;: stepping onto items whose name holds the text picks them up.
+        /// </summary>
+        private void PickUpSearchedItems()
+        {
+            foreach (ItemData item in Items.Where(x => SearchItems != "" && x.Location == 0 && x.X == X && x.Y == Y && x.Name.Contains(SearchItems) && (x.Flags & NoPick) == 0).ToList())
+                MoveItem(World.PlayerTag, item, 0);
         }
 
         private void LockItem(int tag, bool locked)

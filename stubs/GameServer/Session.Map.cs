@@ -74,6 +74,7 @@ namespace StandInServer
             else
                 SendView(dx, dy);
             SendGround();
+            PickUpSearchedItems();
 
             if (tile == '^')
             {

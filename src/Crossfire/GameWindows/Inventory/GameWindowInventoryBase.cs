@@ -719,7 +719,9 @@ namespace Crossfire.GameWindows.Inventory
                     {
                         if (gsInventoryDisplay.UseContainerWindow)
                         {
-                            this.UIThread(() =>
+                            // Through the dock panel: a window never shown has no handle of its
+                            // own, and UIThread would then run Show on the server's thread.
+                            this.DockPanel.UIThread(() =>
                             {
                                 this.Text = string.Format("{0}: {1}", this.InventoryType.GetDescription(), e.Item.NameCase);
 
@@ -1391,7 +1393,7 @@ namespace Crossfire.GameWindows.Inventory
                 this.pickupItemFromGround();
             }, ActionShortcuts.ControlLeftClick);
 
-            this._putGroundActionID = _listBoxActionHelper.AddAction("Dop Item (on Ground)", null, (object itemTag) =>
+            this._putGroundActionID = _listBoxActionHelper.AddAction("Drop Item (on Ground)", null, (object itemTag) =>
             {
                 this.putItemOnGround();
             }, ActionShortcuts.ControlRightClick);
