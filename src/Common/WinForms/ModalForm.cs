@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Common.WinForms
@@ -43,8 +44,10 @@ namespace Common.WinForms
             {
                 if (ownerForm != null)
                 {
-                    ownerForm.Enabled = true;
-                    ownerForm.Activate();
+                    // Another dialog still shown over the same owner keeps it disabled.
+                    ModalForm other = ownerForm.OwnedForms.OfType<ModalForm>().FirstOrDefault(x => x != this && x._shownModeless && x.Visible);
+                    ownerForm.Enabled = other == null;
+                    (other ?? ownerForm).Activate();
                 }
                 // Closing by other means counts as Cancel, as for a modal dialog.
                 callback?.Invoke(base.DialogResult == DialogResult.None ? DialogResult.Cancel : base.DialogResult);
