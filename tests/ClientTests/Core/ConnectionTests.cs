@@ -1,7 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
+using ClientTests.Client;
+using Crossfire;
 using CrossfireCore.ServerInterface;
 using StandInServer;
 using Xunit;
@@ -9,103 +9,91 @@ using Xunit;
 namespace ClientTests.Core
 {
     /// <summary>
-    /// The core classes wired as GameInstance wires them, against the stand-in server.
+    /// GameInstance, as FormMain creates it, connecting to the stand-in server.
     /// </summary>
-    public class ConnectionTests : IDisposable
+    public class ConnectionTests : ClientTestBase
     {
         private readonly GameServer Server = new GameServer(0);
-        private readonly SocketConnection Connection = new SocketConnection();
-        private readonly MessageHandler Handler;
-        private readonly MessageBuilder Builder;
-        private readonly ReplyInfo Info;
+        private readonly GameInstance Game;
         private readonly List<string> Seen = new List<string>();
 
         public ConnectionTests()
         {
             Server.Start();
-            Handler = new MessageHandler(Connection);
-            Builder = new MessageBuilder(Connection);
-            Info = new ReplyInfo(Builder, Handler);
-            Connection.OnStatusChanged += (s, e) => Note($"status {e.Status}");
-            Handler.Setup += (s, e) => Note($"setup {e.SetupCommand} {e.SetupValue}");
-            Handler.Failure += (s, e) => Note($"failure {e.ProtocolCommand}");
-            Handler.AccountPlayer += (s, e) => Note($"player {e.PlayerNumber} {e.Name}");
-            Info.InfoAvailable += (s, e) => Note($"info {e.InfoType}");
+            Game = new GameInstance();
+            Game.Connection.OnStatusChanged += (s, e) => Note($"status {e.Status}");
+            Game.ServerToClient.Failure += (s, e) => Note($"failure {e.ProtocolCommand}");
+            Game.ServerToClient.AccountPlayer += (s, e) => Note($"player {e.PlayerNumber} {e.Name}");
+            Game.OnLogin += (s, e) => Note($"login {e.LoginMethod}");
         }
 
-        public void Dispose() => Server.Stop();
+        public override void Dispose()
+        {
+            Game.Connection.Disconnect();
+            Server.Stop();
+            base.Dispose();
+        }
 
         private void Note(string text)
         {
             lock (Seen) Seen.Add(text);
         }
 
-        private static void WaitUntil(Func<bool> condition)
+        private string[] Notes()
         {
-            for (int i = 0; i < 200 && !condition(); i++)
-                Thread.Sleep(25);
-            Assert.True(condition());
+            lock (Seen) return Seen.ToArray();
         }
 
-        private void WaitFor(string text) => WaitUntil(() => Seen.ToArray().Contains(text));
+        private void WaitFor(string text) => WaitUntil(() => Notes().Contains(text));
 
         [Fact]
         public void HandshakeLoginAndServerDisconnect()
         {
-            Handler.Version += (s, e) =>
-            {
-                Note($"version {e.ClientToServerProtocolVersion} {e.ServerToClientProtocolVersion}");
-                Builder.SendVersion(1023, 1039, "test");
-                Info.RequestSkillInfo();
-                Info.RequestImageInfo();
-                Info.RequestRaces();
-                Info.RequestNewCharInfo();
-                Info.RequestStartingMap();
-                Builder.SendSetup("mapsize", "11x11");
-                Builder.SendSetup("loginmethod", 2);
-            };
-            Connection.Connect("127.0.0.1", Server.Port);
+            // Sizes out of the server's range: it answers 25x9, which GameInstance takes.
+            Game.MapSizeX = 30;
+            Game.MapSizeY = 5;
+            Game.Connection.Connect("127.0.0.1", Server.Port);
 
-            WaitFor("setup loginmethod 2");
-            WaitFor("info startingmap");
-            Assert.Equal(new[] { "status Connected", "version 1023 1039" }, Seen.Take(2));
-            Assert.Contains("setup mapsize 11x11", Seen);
-            Assert.Equal("32x32", Info.ImageInfo.ImageSets.Single(x => x.ID == 0).Geometry);
-            Assert.True(Info.ImageInfo.LastFace > 0);
-            Assert.Equal("one handed weapons", Info.SkillInfo[140]);
-            Assert.Equal(7, Info.NewCharacterInfo.StatNames.Count);
-            Assert.Contains(Info.StartingMaps, x => x.Arch == "haven_start" && x.Name == "Haven");
-
-            Builder.SendAccountLogin(World.AccountName, "wrong");
-            WaitFor("failure accountlogin");
-            Builder.SendAccountLogin(World.AccountName, World.AccountPassword);
-            WaitFor("player 2 Sage");
-            Assert.Equal(new[] { "player 0 ", "player 1 Hero", "player 2 Sage" }, Seen.Where(x => x.StartsWith("player")));
-
-            WaitUntil(() => Seen.ToArray().Count(x => x == "info race_info") == 3);
-            ReplyInfo.RaceClassInfo dwarf = Info.Races["dwarf_player"];
+            WaitFor("login 2");
+            Assert.Equal("status Connected", Notes()[0]);
+            Assert.Equal(new[] { 25, 9 }, new[] { Game.MapSizeX, Game.MapSizeY });
+            ReplyInfo info = Game.Info;
+            Assert.Equal("32x32", info.ImageInfo.ImageSets.Single(x => x.ID == 0).Geometry);
+            Assert.True(info.ImageInfo.LastFace > 0);
+            Assert.Equal("one handed weapons", info.SkillInfo[140]);
+            Assert.Equal(7, info.NewCharacterInfo.StatNames.Count);
+            Assert.Contains(info.StartingMaps, x => x.Arch == "haven_start" && x.Name == "Haven");
+            WaitUntil(() => info.Rules != null && info.Races.TryGetValue("dwarf_player", out var race) && race.Choices != null);
+            ReplyInfo.RaceClassInfo dwarf = info.Races["dwarf_player"];
             Assert.Equal("dwarf", dwarf.Name);
             Assert.Equal("2", dwarf.Stats.Single(x => x.Stat == CrossfireCore.NewClient.CharacterStats.Str).StatValue);
             Assert.Equal(new[] { "clan_iron", "clan_stone" }, dwarf.Choices.Select(x => x.ArchName));
 
+            Game.ClientToServer.SendAccountLogin(World.AccountName, "wrong");
+            WaitFor("failure accountlogin");
+            Game.ClientToServer.SendAccountLogin(World.AccountName, World.AccountPassword);
+            WaitFor("player 2 Sage");
+            Assert.Equal(new[] { "player 0 ", "player 1 Hero", "player 2 Sage" }, Notes().Where(x => x.StartsWith("player")));
+
             Server.Stop();
             WaitFor("status Disconnected");
-            Assert.Single(Seen, "status Disconnected");
-            Assert.Equal(ConnectionStatuses.Disconnected, Connection.ConnectionStatus);
+            Assert.Single(Notes(), "status Disconnected");
+            Assert.Equal(ConnectionStatuses.Disconnected, Game.Connection.ConnectionStatus);
+            Assert.Null(info.ImageInfo);
         }
 
         [Fact]
         public void FailedConnectRaisesError()
         {
             string error = null;
-            Connection.OnError += (s, e) => error = e.ErrorMessage;
+            Game.Connection.OnError += (s, e) => error = e.ErrorMessage;
             Server.Stop();
 
-            Connection.Connect("127.0.0.1", Server.Port);
+            Game.Connection.Connect("127.0.0.1", Server.Port);
 
             Assert.False(string.IsNullOrEmpty(error));
-            Assert.Equal(ConnectionStatuses.Disconnected, Connection.ConnectionStatus);
-            Assert.Empty(Seen);
+            Assert.Equal(ConnectionStatuses.Disconnected, Game.Connection.ConnectionStatus);
+            Assert.Empty(Notes());
         }
     }
 }
