@@ -44,6 +44,17 @@ namespace CrossfireCore.ServerInterface
             writer.Write(bytes, 0, length);
         }
 
+        /// <summary>
+        /// A binary command whose payload is each value as a length-prefixed string.
+        /// </summary>
+        private void SendLen8Strings(string command, params string[] values)
+        {
+            BinaryWriter writer = Begin(command, out MemoryStream stream);
+            foreach (string value in values)
+                WriteLen8(writer, value);
+            Send(stream);
+        }
+
         private static void WriteBE(BinaryWriter writer, uint value, int bytes)
         {
             for (int i = bytes - 1; i >= 0; i--)
@@ -136,18 +147,12 @@ namespace CrossfireCore.ServerInterface
 
         public void SendAccountLogin(string username, string password)
         {
-            BinaryWriter writer = Begin("accountlogin", out MemoryStream stream);
-            WriteLen8(writer, username);
-            WriteLen8(writer, password);
-            Send(stream);
+            SendLen8Strings("accountlogin", username, password);
         }
 
         public void SendAccountNew(string username, string password)
         {
-            BinaryWriter writer = Begin("accountnew", out MemoryStream stream);
-            WriteLen8(writer, username);
-            WriteLen8(writer, password);
-            Send(stream);
+            SendLen8Strings("accountnew", username, password);
         }
 
         public void SendAccountPlay(string PlayerName)
@@ -170,10 +175,7 @@ namespace CrossfireCore.ServerInterface
 
         public void SendAccountPW(string oldPassword, string newPassword)
         {
-            BinaryWriter writer = Begin("accountpw", out MemoryStream stream);
-            WriteLen8(writer, oldPassword);
-            WriteLen8(writer, newPassword);
-            Send(stream);
+            SendLen8Strings("accountpw", oldPassword, newPassword);
         }
 
         public void SendCreatePlayer(string name, string password)
