@@ -88,9 +88,9 @@ namespace Crossfire.GameSettings
             set { UpdateSetting( ref _Host, value ); }
         }
 
-        private int _Port = 13327;
+        private int _Port = CrossfireCore.ServerConfig.Config.CSPORT;
 
-        [DefaultValue( 13327 )]
+        [DefaultValue( CrossfireCore.ServerConfig.Config.CSPORT )]
         [SortedCategory( "Server", 3 )]
         [Description( "Port of the game server" )]
         public int Port
