@@ -9,13 +9,16 @@ namespace Common.WinForms
     public static class ControlExtensions
     {
         /// <summary>
-        /// Runs code on the control's UI thread, waiting for it when called from another thread.
+        /// Runs code on the control's UI thread, waiting for it when called from another thread. A
+        /// control never shown has no handle to tell its thread by, so the application's first
+        /// form stands in for it.
         /// </summary>
         public static void UIThread(this Control control, MethodInvoker code)
         {
-            if (control.InvokeRequired)
+            Control target = control.IsHandleCreated || Application.OpenForms.Count == 0 ? control : Application.OpenForms[0];
+            if (target.InvokeRequired)
             {
-                control.Invoke(code);
+                target.Invoke(code);
                 return;
             }
             code();

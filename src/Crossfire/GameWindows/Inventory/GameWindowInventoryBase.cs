@@ -719,9 +719,7 @@ namespace Crossfire.GameWindows.Inventory
                     {
                         if (gsInventoryDisplay.UseContainerWindow)
                         {
-                            // Through the dock panel: a window never shown has no handle of its
-                            // own, and UIThread would then run Show on the server's thread.
-                            this.DockPanel.UIThread(() =>
+                            this.UIThread(() =>
                             {
                                 this.Text = string.Format("{0}: {1}", this.InventoryType.GetDescription(), e.Item.NameCase);
 

@@ -73,10 +73,9 @@ namespace Crossfire.GameWindows.MagicMap
             _magicMap = e;
             // Ask the thread to refresh the magic map
             mapControl1.Invalidate();
-            // Show is marshalled to the UI thread because the server event arrives on another
-            // thread. It goes through the dock panel: a window never shown has no handle of its
-            // own, and UIThread would then run Show on the server's thread.
-            DockPanel.UIThread(delegate() { Show(); });
+            // Show is marshalled to the UI thread because the server event may arrive on another
+            // thread.
+            this.UIThread(delegate() { Show(); });
         }
 
         void GameWindowMap_SizeChanged(object sender, EventArgs e)
