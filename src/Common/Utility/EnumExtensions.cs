@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
-using System.Reflection;
 
 namespace Common.Utility
 {
@@ -44,15 +43,6 @@ namespace Common.Utility
                 }
             }
             return defaultValue;
-        }
-
-        /// <summary>
-        /// Compares by the order in which the members are declared, not by their numeric values.
-        /// </summary>
-        public static int CompareOrderedValues<T>(T a, T b) where T : Enum
-        {
-            List<string> names = typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static).Select(x => x.Name).ToList();
-            return names.IndexOf(a.ToString()).CompareTo(names.IndexOf(b.ToString()));
         }
     }
 }
