@@ -30,6 +30,8 @@ namespace Common.WinForms
                 base.DialogResult = value;
                 if (_shownModeless && value != DialogResult.None)
                 {
+                    // Mono ignores Close on a disabled form, which this is while a dialog is over it.
+                    Enabled = true;
                     Close();
                 }
             }

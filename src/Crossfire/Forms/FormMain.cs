@@ -859,6 +859,8 @@ namespace Crossfire.Forms
                         // Abort exits the application and leaves the field set while the form
                         // closes. Any result other than OK drops the connection.
                         case DialogResult.Abort:
+                            // Quitting opens no server chooser on this disconnect.
+                            gameInstance.Connection.OnStatusChanged -= Connection_OnStatusChanged;
                             gameInstance.Connection.Disconnect();
                             Close();
                             return;
@@ -1075,6 +1077,8 @@ namespace Crossfire.Forms
                 switch (rc)
                 {
                     case DialogResult.Abort:
+                        // Quitting opens no server chooser on this disconnect.
+                        gameInstance.Connection.OnStatusChanged -= Connection_OnStatusChanged;
                         gameInstance.Connection.Disconnect();
                         Close();
                         return;

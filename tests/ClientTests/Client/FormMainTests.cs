@@ -1,10 +1,12 @@
 using System.Linq;
 using System.Windows.Forms;
 using Common.Settings;
+using Common.WinForms;
 using Crossfire.Forms;
 using Crossfire.GameDialog;
 using Crossfire.GameSettings;
 using Crossfire.GameWindows;
+using StandInServer;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
@@ -15,10 +17,13 @@ namespace ClientTests.Client
     /// </summary>
     public class FormMainTests : ClientTestBase
     {
+        private readonly SettingsManager Settings;
+
         public FormMainTests()
         {
             // The unofficial notice is a modal box shown at start; these tests do without it.
-            new SettingsManager("Settings.xml").RequestSettingsPage<GameSettingsClientAdvanced>("clientadvanced").UnofficialNotification = false;
+            Settings = new SettingsManager("Settings.xml");
+            Settings.RequestSettingsPage<GameSettingsClientAdvanced>("clientadvanced").UnofficialNotification = false;
         }
 
         [Fact]
@@ -49,6 +54,47 @@ namespace ClientTests.Client
                 Assert.Equal(visible, window.DockStateVisible);
             }
             form.Close();
+        }
+
+        /// <summary>
+        /// "Disconnect and Quit" in the login dialog or the character chooser ends the client: the disconnect opens
+        /// no server chooser over the closing main window.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void DisconnectAndQuitClosesTheMainWindow(bool fromCharacterChooser)
+        {
+            var server = new GameServer(0);
+            server.Start();
+            var client = Settings.RequestSettingsPage<GameSettingsClient>("client");
+            client.Host = "127.0.0.1";
+            client.Port = server.Port;
+            client.Username = World.AccountName;
+            client.Password = World.AccountPassword;
+            try
+            {
+                var form = new FormMain();
+                form.Show();
+                WaitUntil(() => OpenForm<GameDialogChooseServer>() != null);
+                ((IButtonControl)OpenForm<GameDialogChooseServer>().AcceptButton).PerformClick();
+                WaitUntil(() => OpenForm<GameDialogAccountLogin>() != null);
+                ModalForm dialog = OpenForm<GameDialogAccountLogin>();
+                if (fromCharacterChooser)
+                {
+                    ((IButtonControl)dialog.AcceptButton).PerformClick();
+                    WaitUntil(() => OpenForm<GameDialogChoosePlayer>() != null);
+                    dialog = OpenForm<GameDialogChoosePlayer>();
+                }
+
+                dialog.DialogResult = DialogResult.Abort;
+                Assert.True(form.IsDisposed);
+                Assert.Null(OpenForm<GameDialogChooseServer>());
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
 
         [Fact]

@@ -30,5 +30,26 @@ namespace ClientTests
                 Assert.Equal(DialogResult.Cancel, result);
             }
         }
+
+        /// <summary>
+        /// The character chooser closes itself on the Player message while the creation dialog is still over it.
+        /// </summary>
+        [Fact]
+        public void DialogClosedByItsResultClosesWhileAnotherDialogIsOverIt()
+        {
+            using (var owner = new Form())
+            using (var chooser = new ModalForm())
+            using (var create = new ModalForm())
+            {
+                DialogResult? result = null;
+                owner.Show();
+                chooser.ShowDialog(owner, rc => result = rc);
+                create.ShowDialog(chooser, null);
+
+                chooser.DialogResult = DialogResult.OK;
+                Assert.Equal(DialogResult.OK, result);
+                Assert.True(owner.Enabled);
+            }
+        }
     }
 }
