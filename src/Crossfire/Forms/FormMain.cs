@@ -1478,7 +1478,7 @@ namespace Crossfire.Forms
                 {
                     var entry = new ToolStripMenuItem()
                     {
-                        Text = displays[0].SettingsGroupName,
+                        Text = displays[0].SettingsGroupName.Replace("&", "&&"),
                         Image = Resources.SettingsOutline_16x,
                         Tag = displays
                     };
