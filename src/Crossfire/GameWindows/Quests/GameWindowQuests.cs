@@ -347,6 +347,11 @@ namespace Crossfire.GameWindows.Quests
                 // default bounds are used.
                 bounds.Width = tvQuests.Width - e.Bounds.X - tvQuests.ImageList.ImageSize.Width;
             }
+            if (e.State.HasFlag(TreeNodeStates.Selected))
+            {
+                // Mono paints no highlight behind owner-drawn text, so the selected node paints its own.
+                e.Graphics.FillRectangle(SystemBrushes.Highlight, bounds);
+            }
             bounds.Shrink(0, 1, 0, 0);
             bounds = bounds.SliceTopPercent(0.4f, out var bottomRect);
 
