@@ -203,10 +203,10 @@ namespace Crossfire.GameDialog
             this.tlpStats.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
             this.tlpStats.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
             this.tlpStats.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
-            this.tlpStats.Controls.Add(this.lblHeaderRace, 0, 0);
-            this.tlpStats.Controls.Add(this.lblHeaderTotal, 3, 0);
-            this.tlpStats.Controls.Add(this.lblHeaderCharacter, 2, 0);
-            this.tlpStats.Controls.Add(this.lblHeaderClass, 1, 0);
+            this.tlpStats.Controls.Add(this.lblHeaderRace, 1, 0);
+            this.tlpStats.Controls.Add(this.lblHeaderTotal, 4, 0);
+            this.tlpStats.Controls.Add(this.lblHeaderCharacter, 3, 0);
+            this.tlpStats.Controls.Add(this.lblHeaderClass, 2, 0);
             this.tlpStats.Controls.Add(this.lblHeaderStat, 0, 0);
             this.tlpStats.Location = new System.Drawing.Point(350, 107);
             this.tlpStats.Name = "tlpStats";
