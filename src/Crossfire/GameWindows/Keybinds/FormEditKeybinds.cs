@@ -13,57 +13,15 @@ namespace Crossfire.GameWindows.Keybinds
     public class FormEditKeybinds : Form
     {
         private Keys _Key = Keys.None;
-        private TextBox txtKey;
-        private ComboBox cmbModifier;
-        private ComboBox cmbLocation;
-        private TextBox txtCommand;
-        private CheckBox chkEditMode;
 
         public FormEditKeybinds()
         {
-            Text = "Key Binding";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            ClientSize = new Size(400, 190);
+            InitializeComponent();
 
-            var layout = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
-            layout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-
-            txtKey = new TextBox() { ReadOnly = true, Dock = DockStyle.Fill, Text = "(press a key)" };
-            cmbModifier = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
             cmbModifier.Items.AddRange(Enum.GetValues(typeof(ModifierBinding.ModifierKeys)).Cast<object>().ToArray());
-            cmbLocation = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
             cmbLocation.Items.AddRange(Enum.GetValues(typeof(KeybindManager.KeybindLocations)).Cast<object>().ToArray());
-            txtCommand = new TextBox() { Dock = DockStyle.Fill };
-            chkEditMode = new CheckBox() { Text = "Edit mode: only fill in the command line", AutoSize = true };
-
-            var btnOK = new Button() { Text = "OK", DialogResult = DialogResult.OK };
-            var btnCancel = new Button() { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var buttons = new FlowLayoutPanel() { FlowDirection = FlowDirection.RightToLeft, Dock = DockStyle.Fill, AutoSize = true };
-            buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
-
-            AddRow(layout, "Key", txtKey);
-            AddRow(layout, "Modifier", cmbModifier);
-            AddRow(layout, "Location", cmbLocation);
-            AddRow(layout, "Command", txtCommand);
-            layout.Controls.Add(chkEditMode, 1, 4);
-            layout.Controls.Add(buttons, 1, 5);
-            Controls.Add(layout);
-
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-
             Modifier = ModifierBinding.ModifierKeys.None;
             BindLocation = KeybindManager.KeybindLocations.Global;
-        }
-
-        private static void AddRow(TableLayoutPanel layout, string caption, Control control)
-        {
-            int row = layout.Controls.Count / 2;
-            layout.Controls.Add(new Label() { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, row);
-            layout.Controls.Add(control, 1, row);
         }
 
         public Keys Key
@@ -112,6 +70,150 @@ namespace Crossfire.GameWindows.Keybinds
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        private Label lblKey;
+        private TextBox txtKey;
+        private Label lblModifier;
+        private ComboBox cmbModifier;
+        private Label lblLocation;
+        private ComboBox cmbLocation;
+        private Label lblCommand;
+        private TextBox txtCommand;
+        private CheckBox chkEditMode;
+        private Button btnOK;
+        private Button btnCancel;
+
+        private void InitializeComponent()
+        {
+            this.lblKey = new Label();
+            this.txtKey = new TextBox();
+            this.lblModifier = new Label();
+            this.cmbModifier = new ComboBox();
+            this.lblLocation = new Label();
+            this.cmbLocation = new ComboBox();
+            this.lblCommand = new Label();
+            this.txtCommand = new TextBox();
+            this.chkEditMode = new CheckBox();
+            this.btnOK = new Button();
+            this.btnCancel = new Button();
+            this.SuspendLayout();
+            //
+            // lblKey
+            //
+            this.lblKey.AutoSize = true;
+            this.lblKey.Location = new Point(12, 15);
+            this.lblKey.Name = "lblKey";
+            this.lblKey.TabIndex = 0;
+            this.lblKey.Text = "Key";
+            //
+            // txtKey
+            //
+            this.txtKey.Location = new Point(90, 12);
+            this.txtKey.Name = "txtKey";
+            this.txtKey.ReadOnly = true;
+            this.txtKey.Size = new Size(298, 20);
+            this.txtKey.TabIndex = 1;
+            this.txtKey.Text = "(press a key)";
+            //
+            // lblModifier
+            //
+            this.lblModifier.AutoSize = true;
+            this.lblModifier.Location = new Point(12, 44);
+            this.lblModifier.Name = "lblModifier";
+            this.lblModifier.TabIndex = 2;
+            this.lblModifier.Text = "Modifier";
+            //
+            // cmbModifier
+            //
+            this.cmbModifier.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbModifier.Location = new Point(90, 41);
+            this.cmbModifier.Name = "cmbModifier";
+            this.cmbModifier.Size = new Size(298, 21);
+            this.cmbModifier.TabIndex = 3;
+            //
+            // lblLocation
+            //
+            this.lblLocation.AutoSize = true;
+            this.lblLocation.Location = new Point(12, 73);
+            this.lblLocation.Name = "lblLocation";
+            this.lblLocation.TabIndex = 4;
+            this.lblLocation.Text = "Location";
+            //
+            // cmbLocation
+            //
+            this.cmbLocation.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbLocation.Location = new Point(90, 70);
+            this.cmbLocation.Name = "cmbLocation";
+            this.cmbLocation.Size = new Size(298, 21);
+            this.cmbLocation.TabIndex = 5;
+            //
+            // lblCommand
+            //
+            this.lblCommand.AutoSize = true;
+            this.lblCommand.Location = new Point(12, 102);
+            this.lblCommand.Name = "lblCommand";
+            this.lblCommand.TabIndex = 6;
+            this.lblCommand.Text = "Command";
+            //
+            // txtCommand
+            //
+            this.txtCommand.Location = new Point(90, 99);
+            this.txtCommand.Name = "txtCommand";
+            this.txtCommand.Size = new Size(298, 20);
+            this.txtCommand.TabIndex = 7;
+            //
+            // chkEditMode
+            //
+            this.chkEditMode.AutoSize = true;
+            this.chkEditMode.Location = new Point(90, 128);
+            this.chkEditMode.Name = "chkEditMode";
+            this.chkEditMode.TabIndex = 8;
+            this.chkEditMode.Text = "Edit mode: only fill in the command line";
+            //
+            // btnOK
+            //
+            this.btnOK.DialogResult = DialogResult.OK;
+            this.btnOK.Location = new Point(232, 155);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new Size(75, 23);
+            this.btnOK.TabIndex = 9;
+            this.btnOK.Text = "OK";
+            //
+            // btnCancel
+            //
+            this.btnCancel.DialogResult = DialogResult.Cancel;
+            this.btnCancel.Location = new Point(313, 155);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new Size(75, 23);
+            this.btnCancel.TabIndex = 10;
+            this.btnCancel.Text = "Cancel";
+            //
+            // FormEditKeybinds
+            //
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new Size(400, 190);
+            this.Controls.Add(this.lblKey);
+            this.Controls.Add(this.txtKey);
+            this.Controls.Add(this.lblModifier);
+            this.Controls.Add(this.cmbModifier);
+            this.Controls.Add(this.lblLocation);
+            this.Controls.Add(this.cmbLocation);
+            this.Controls.Add(this.lblCommand);
+            this.Controls.Add(this.txtCommand);
+            this.Controls.Add(this.chkEditMode);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FormEditKeybinds";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "Key Binding";
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
