@@ -23,6 +23,9 @@ namespace ClientTests.MiniMap
 
         public MiniMapTests()
         {
+            // Mono's file dialog opens in the folder it last used, kept in ~/.mono/mwf_config. An earlier run's test
+            // folder is gone, and there the dialog's Save does nothing.
+            File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "mwf_config"));
             Window = Window<GameWindowMiniMap>();
             ((ToolStripMenuItem)Form.MainMenuStrip.Items["tsmWindow"]).DropDownItems.OfType<ToolStripMenuItem>().Single(x => x.Tag == Window).PerformClick();
             SavedMaps = Field<ListBox>("lbSavedMaps");
