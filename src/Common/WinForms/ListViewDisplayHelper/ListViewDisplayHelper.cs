@@ -16,6 +16,7 @@ namespace Common.WinForms.ListViewDisplayHelper {
 
         private ListView _listView;
         private int _firstColumnWidth;
+        private readonly HashSet<ToolStripMenuItem> _clearGroupItems = new HashSet<ToolStripMenuItem>();
         /// <summary>
         /// Per-column menus, keyed by column index, hold the "Sort by" and "Group by" copies of the
         /// main menu items.
@@ -134,11 +135,14 @@ namespace Common.WinForms.ListViewDisplayHelper {
                 return null;
             }
 
-            // For groupers the last menu item, the clear-groups entry when one was added, is
+            // For groupers the clear-groups entry, when one was added, is
             // appended so cycling ends by removing grouping. Its Checked is never set, so
             // FindIndex returns -1 afterwards and the cycle restarts at 0.
             if (radioGroup == GrouperRadioGroup) {
-                groupList.Add(menuStrip.Items.OfType<ToolStripMenuItem>().Last());
+                ToolStripMenuItem clearItem = menuStrip.Items.OfType<ToolStripMenuItem>().LastOrDefault(x => _clearGroupItems.Contains(x));
+                if (clearItem != null) {
+                    groupList.Add(clearItem);
+                }
             }
 
             // With nothing checked FindIndex gives -1, so the cycle starts at the first item; e.g.
@@ -344,8 +348,8 @@ namespace Common.WinForms.ListViewDisplayHelper {
             }
         }
         /// <summary>
-        /// Call after groupers are added; the clear entry must stay last since CycleColumn treats
-        /// the last item as the clear step.
+        /// Call after groupers are added; CycleColumn uses the clear entry as the final step of
+        /// the cycle.
         /// </summary>
         public void AddListViewItemClearGroups(string text, Image image) {
             foreach (var menuStrip in ColumnContextMenus.Values.Concat(new ContextMenuStrip[] { GrouperContextMenu })) {
@@ -358,6 +362,7 @@ namespace Common.WinForms.ListViewDisplayHelper {
                     tsiClear.Click += (s, e) => {
                         ClearGroups();
                     };
+                    _clearGroupItems.Add(tsiClear);
                     menuStrip.Items.Add(new ToolStripSeparator());
                     menuStrip.Items.Add(tsiClear);
                 }
