@@ -24,9 +24,8 @@ namespace Common.WinForms.ListViewDisplayHelper
             }
 
             float maxText = 0;
-            // Measuring needs a created handle for CreateGraphics; with no items Max would throw,
-            // so this path expects at least one item.
-            if (listView.IsHandleCreated && listView.ShowGroups && (listView.Groups.Count > 0) && (view == View.SmallIcon))
+            // Measuring needs a created handle for CreateGraphics, and at least one item for Max.
+            if (listView.IsHandleCreated && listView.ShowGroups && (listView.Groups.Count > 0) && (listView.Items.Count > 0) && (view == View.SmallIcon))
             {
                 using (var g = listView.CreateGraphics())
                 {
