@@ -41,8 +41,11 @@ namespace Common.WinForms.ListViewDisplayHelper {
                 text = "Symbol";
             }
 
-            // Unlike the base class, the header is always prefixed and there is no check that the
+            // As in the base class, the header is prefixed only when enabled and when the
             // column exists in Columns.
+            if (!PrependColumnHeader || ColumnIndex >= listViewItem.ListView.Columns.Count) {
+                return text;
+            }
             return string.Format("{0}: {1}", listViewItem.ListView.Columns[ColumnIndex].Text, text);
         }
     }
