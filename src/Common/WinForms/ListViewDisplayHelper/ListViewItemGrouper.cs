@@ -73,20 +73,21 @@ namespace Common.WinForms.ListViewDisplayHelper {
 			if (group == null) {
 				group = new ListViewGroup(groupName, groupName);
 
-				// New groups are placed by GroupSorter ascending; the binary search assumes
-				// existing groups are already in that order, which is not so after a descending
-				// sort.
-				if (GroupSorter == null || groupList.Count == 0) {
+				// New groups are placed by GroupSorter in the current SortOrder; the binary search
+				// assumes existing groups are already in that order.
+				IComparer<ListViewGroup> sorter = SortOrder == SortOrder.Descending && GroupSorter != null
+					? Comparer<ListViewGroup>.Create((a, b) => GroupSorter.Compare(b, a)) : GroupSorter;
+				if (sorter == null || groupList.Count == 0) {
 					listView.Groups.Add(group);
 				}
-				else if (GroupSorter.Compare(groupList.Last(), group) <= 0) {
+				else if (sorter.Compare(groupList.Last(), group) <= 0) {
 					listView.Groups.Add(group);
 				}
-				else if (GroupSorter.Compare(groupList.First(), group) >= 0) {
+				else if (sorter.Compare(groupList.First(), group) >= 0) {
 					listView.Groups.Insert(0, group);
 				}
 				else {
-					int index = groupList.BinarySearch(group, GroupSorter);
+					int index = groupList.BinarySearch(group, sorter);
 					if (index < 0) {
 						index = ~index;
 					}
