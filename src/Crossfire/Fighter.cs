@@ -105,11 +105,18 @@ namespace Crossfire
             // Get Slope
                 tempDifference = (float)Math.Sqrt((tempX * tempX) + (tempY * tempY));
             // Unitize
+                if (tempDifference > mMoveSpeed * Game1.mDeltaTime)
+                {
                 tempX = (tempX / tempDifference) * mMoveSpeed;
                 tempY = (tempY / tempDifference) * mMoveSpeed;
             // Translate
                 mPosition.X += tempX * Game1.mDeltaTime;
                 mPosition.Y += tempY * Game1.mDeltaTime;
+                }
+                else
+                {
+                    mPosition = mTargetPosition;
+                }
 
             // Lerp Governor
                 tempX = mTargetPosition.X - mOriginPosition.X;
