@@ -146,8 +146,8 @@ namespace Crossfire.GameSettings
 			if (drawTreeNodeEventArgs.State.HasFlag(TreeNodeStates.Selected))
 			{
 				// Transparent means no override, so the node's own colour is kept for the
-				// selection.
-				if (theme.SelectionForegroundColour == Color.Transparent)
+				// selection, as it is while the tree is not focused.
+				if (theme.SelectionForegroundColour == Color.Transparent || !drawTreeNodeEventArgs.State.HasFlag(TreeNodeStates.Focused))
 				{
 					foreColour = drawTreeNodeEventArgs.Node.ForeColor;
 					if (foreColour.IsEmpty)
