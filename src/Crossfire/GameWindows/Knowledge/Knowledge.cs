@@ -188,7 +188,7 @@ namespace Crossfire.GameWindows.Knowledge
 					{
 						Text = (!String.IsNullOrWhiteSpace(knowledgeInfo.Name)) ? knowledgeInfo.Name.ToTitleCase() : "All Types",
 						Checked = String.IsNullOrWhiteSpace(knowledgeInfo.Name),
-						DisplayStyle = ToolStripItemDisplayStyle.Image,
+						DisplayStyle = (gsKnowledgeDisplay != null) ? (ToolStripItemDisplayStyle)gsKnowledgeDisplay.DisplayStyle : ToolStripItemDisplayStyle.Image,
 						Tag = knowledgeInfo
 					};
 
