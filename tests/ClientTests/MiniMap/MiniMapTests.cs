@@ -139,6 +139,10 @@ namespace ClientTests.MiniMap
             SavedMaps.SelectedIndex = 2;
             Field<ToolStripButton>("tsbMerge").PerformClick();
             Assert.Contains("Unable to merge", MessageBoxes.Single());
+            // A file that can't be written is told.
+            AnswerFileDialog("/proc/cellar.cfmap");
+            Field<ToolStripButton>("tsbSaveMap").PerformClick();
+            Assert.Equal("Failed to save map", MessageBoxes.Last());
             MapCell[] own = Map.Cells.ToArray();
             SavedMaps.SelectedIndex = 3;
             Field<ToolStripButton>("tsbMerge").PerformClick();

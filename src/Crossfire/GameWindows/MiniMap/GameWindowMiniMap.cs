@@ -606,6 +606,7 @@ public partial class GameWindowMiniMap : GameWindow, IGameWindowMap {
             }
             catch( Exception ex ) {
                 string error = ex.Message;
+                MessageBox.Show( this, "Failed to save map", "Crossfire DockWindow Client", MessageBoxButtons.OK, MessageBoxIcon.Error );
             }
         }
     }
