@@ -143,10 +143,21 @@ namespace ClientTests.MiniMap
             AnswerFileDialog("/proc/cellar.cfmap");
             Field<ToolStripButton>("tsbSaveMap").PerformClick();
             Assert.Equal("Failed to save map", MessageBoxes.Last());
+            // Haven is merged as a map from another visit, whose cells lie elsewhere: a copy moved 50 east and 30 south.
+            MapObject far = new MapObject();
+            foreach (MapCell cell in haven.Cells)
+            {
+                MapCell moved = cell.SaveCell();
+                (moved.WorldX, moved.WorldY) = (cell.WorldX + 50, cell.WorldY + 30);
+                far.SetCell(moved);
+            }
+            Common.Utility.XmlHelper.ObjectToXml(far, file);
+            AnswerFileDialog(file);
+            Field<ToolStripButton>("tsbLoadMap").PerformClick();
             MapCell[] own = Map.Cells.ToArray();
-            SavedMaps.SelectedIndex = 3;
+            SavedMaps.SelectedIndex = 1;
             Field<ToolStripButton>("tsbMerge").PerformClick();
-            Assert.Equal(3, SavedMaps.Items.Count);
+            Assert.Equal(4, SavedMaps.Items.Count);
             Assert.All(own, x => Assert.Same(x, Map.GetCell(x.WorldX, x.WorldY)));
             Assert.All(haven.Cells, x => Assert.Equal(x.Layers[0].Face, Map.GetCell(x.WorldX - 4, x.WorldY - 1).Layers[0].Face));
             Assert.True(Map.Cells.Count > own.Length);

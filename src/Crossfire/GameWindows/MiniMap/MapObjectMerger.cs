@@ -20,15 +20,15 @@ namespace Crossfire.GameWindows.MiniMap
         {
             List<MapCompare> results = new List<MapCompare>();
 
-            // starting offsetX/Y position is set so that top left corner of saved map overlaps bottom right corner of current map
-            offsetX = currentMap.MinX - savedMap.MaxX;
+            // starting offsetX/Y position is set so that bottom right corner of saved map overlaps top left corner of current map
+            offsetX = 1 - savedMap.Width;
             // offsetX is advanced in the outer loop and offsetY is reset per column. On a false
             // return, both hold the end-of-scan values rather than a match.
             offsetY = 0;
 
             for (int x = 0; x < savedMap.Width + currentMap.Width - 1; x++)
             {
-                offsetY = currentMap.MinY - savedMap.MaxY;
+                offsetY = 1 - savedMap.Height;
                 for (int y = 0; y < savedMap.Height + currentMap.Height - 1; y++)
                 {
                     results.Add(CompareMapOffset(currentMap, savedMap, offsetX, offsetY));
