@@ -334,6 +334,18 @@ namespace Crossfire
                 mFighterFirstSpawn = true;
                 mBomberFirstSpawn = true;
 
+                mCurrentJeepLimit = 1;
+                mCurrentMotorcycleLimit = 1;
+                mCurrentFighterLimit = 1;
+                mCurrentBomberLimit = 1;
+                mCurrentLandMineLimit = 4;
+                mCurrentBarbedWireLimit = 1;
+                mCurrentQuickSandLimit = 1;
+                mCurrentRocksLimit = 4;
+                mSpawnIncreaseCounter = 0.0f;
+                mObstacleSpawnIncreaseCounter = 0.0f;
+                mMinSoldier = 2;
+
                 mPlayer.mDrawSuperSpeed = false;
 
                 mInvulnurableUsed = 0;

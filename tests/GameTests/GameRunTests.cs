@@ -61,8 +61,8 @@ namespace GameTests
             f.Press(Keys.Enter);
             f.Frames(30);
 
-            // A long run (score 120000, above five rows) ends with the player shot down.
-            f.Do(() => { Level.mRunDistance = 120000; Level.mPlayer.mHealth = 0; });
+            // A long run (score 120000, above five rows, three jeeps at a time) ends with the player shot down.
+            f.Do(() => { Level.mRunDistance = 120000; f.Level.mCurrentJeepLimit = 3; Level.mPlayer.mHealth = 0; });
             f.WaitFor(S.STATBOARD, 5);
             f.Frames(30);
             f.Press(Keys.Enter);
@@ -74,6 +74,14 @@ namespace GameTests
             Assert.Equal(S.HIGHSCORE, f.State);
             f.Frames(30);
             f.Press(Keys.Enter);
+            Assert.Equal(S.MAIN_MENU, f.State);
+
+            // The next game starts with one jeep at a time again; Quit leads back to the menu.
+            f.Press(Keys.Enter);
+            f.WaitFor(S.COMIC_STRIP, 4);
+            f.Press(Keys.Enter);
+            Assert.Equal(1, f.Level.mCurrentJeepLimit);
+            f.Press(Keys.Escape); f.Press(Keys.Up); f.Press(Keys.Enter);
             Assert.Equal(S.MAIN_MENU, f.State);
 
             SaveFileData data;
