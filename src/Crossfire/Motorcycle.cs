@@ -120,7 +120,7 @@ namespace Crossfire
 
         public void Update(GameTime gameTime)
         {
-            if (mDriveIn)
+            if (mDriveIn && mState != State.DEATH)
             {
                 // The box sits above the bottom-centred origin: a sprite 60 high gives a box
                 // centre 45 pixels above mPosition.
