@@ -41,9 +41,9 @@ namespace Crossfire
         public static void SaveFile(SaveFileData mData)
         {
             string saveFilePath = Path.Combine("./", @"SaveFile.xml");                      // Go to solution directory
-            // OpenOrCreate does not truncate, so a shorter XML written over a longer file leaves
-            // old trailing bytes.
-            FileStream saveFileStream = File.Open(saveFilePath, FileMode.OpenOrCreate);     // try direct to file
+            // Create truncates any existing file, so a shorter XML written over a longer file
+            // leaves no old trailing bytes.
+            FileStream saveFileStream = File.Open(saveFilePath, FileMode.Create);     // try direct to file
             
             // If serialization throws, the catch deletes the file and calls SaveFile again, which
             // recurses with no limit while the failure keeps happening.

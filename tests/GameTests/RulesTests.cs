@@ -20,6 +20,8 @@ namespace GameTests
             SaveFileManager.SaveHighScore("ann");
             Level.mScore = 50;
             SaveFileManager.SaveHighScore("bob");
+            // Read back as the next start does, from the file alone.
+            SaveFileManager.mData = new SaveFileData(10);
             SaveFileManager.LoadFile();
             Assert.Equal(new[] { "Alex", "Robin", "Jamie", "Casey", "Morgan", "Alex", "ann", "Robin", "Jamie", "Casey" }, SaveFileManager.mData.mPlayerName);
             Assert.Equal(new[] { 300000f, 200000f, 180000f, 160000f, 140000f, 100000f, 90000f, 80000f, 50000f, 30000f }, SaveFileManager.mData.mScore);
