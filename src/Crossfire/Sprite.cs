@@ -403,9 +403,9 @@ namespace Crossfire
 
         public Color[] TextureData
         {
-            // Indexed by column only, so on multi-row sheets this returns a cell from the first
-            // row; empty until BuildTextureData has run.
-            get { return mTextureData[mCurrentFrame]; }
+            // Indexed by row and column, so this returns the cell currently shown; empty until
+            // BuildTextureData has run.
+            get { return mTextureData[mCurrentRow * mFrameCount + mCurrentFrame]; }
         }
 
         public int CurrentFrame
@@ -491,6 +491,7 @@ namespace Crossfire
         public void Swap(string asset, int totalFrame, int frameCount, int rowCount, int framesPerSec, bool isLooping)
         {
             Load(asset, totalFrame, frameCount, rowCount, framesPerSec, isLooping);
+            mIsFinishedPlaying = false;
         }
 
         public Rectangle GetBoundingBox()
