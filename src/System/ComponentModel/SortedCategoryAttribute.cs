@@ -10,7 +10,7 @@ namespace System.ComponentModel
         /// Lower order adds more leading tabs and sorts first; above 10 adds none.
         /// </summary>
         public SortedCategoryAttribute(String category, int order)
-            : base(category.PadLeft(category.Length + orderMax - order, '\t'))
+            : base(category.PadLeft(category.Length + Math.Max(0, orderMax - order), '\t'))
         { }
     }
 }
