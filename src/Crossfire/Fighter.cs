@@ -160,10 +160,8 @@ namespace Crossfire
                 // direction.
                 angle -= MathHelper.PiOver2;
 
-                float testingX = (float)Math.Cos(angle);
-                float testingXX = (float)Math.Cos(angle);
-                float testingYY = (float)Math.Sin(angle);
-                float testingZZ = (float)Math.Sin(angle);
+                float directionX = (float)Math.Cos(angle);
+                float directionY = (float)Math.Sin(angle);
 
                 SoundManager.PlaySFX("MachineGun02");
 
@@ -173,7 +171,7 @@ namespace Crossfire
                 mBullet.mPosition = mOriginPosition + GetOffsetFromDirection(angle - MathHelper.PiOver2);
                 mBullet.mMoveSpeed = 1000;
                 mBullet.mFaction = mFaction;
-                mBullet.mDirection = new Vector2(testingX, testingYY);
+                mBullet.mDirection = new Vector2(directionX, directionY);
                 mBullet.mTargetPosition.Y = mTargetPosition.Y;
                 mBullet.mTargetPosition.X = mTargetPosition.X; 
                 mBullet.mDistanceToTarget = mTargetGovernor;
@@ -184,7 +182,7 @@ namespace Crossfire
                 mBullet.mPosition = mOriginPosition + GetOffsetFromDirection(angle + MathHelper.PiOver2);
                 mBullet.mMoveSpeed = 1000;
                 mBullet.mFaction = mFaction;
-                mBullet.mDirection = new Vector2(testingXX, testingZZ);
+                mBullet.mDirection = new Vector2(directionX, directionY);
                 mBullet.mTargetPosition.Y = mTargetPosition.Y;
                 mBullet.mTargetPosition.X = mTargetPosition.X;
                 mBullet.mDistanceToTarget = mTargetGovernor;
