@@ -397,8 +397,8 @@ namespace Crossfire
         public float FPS
         {
             // Inverse of the seconds per frame kept internally; setting 20 stores 0.05.
-            get { return (float)1.0f / mTimePerFrame; }
-            set { mTimePerFrame = (float)1.0f / value; }
+            get { return 1.0f / mTimePerFrame; }
+            set { mTimePerFrame = 1.0f / value; }
         }
 
         public Color[] TextureData
