@@ -300,8 +300,8 @@ namespace Crossfire
             if (mNewGame == true)
             {
                 Game1.mGameOver = false;
-                // 20 is the health cap that armor pickups also respect.
-                mPlayer.mHealth = 20;
+                // The default health is also the cap that armor pickups respect.
+                mPlayer.mHealth = Player.mHealthDefault;
                 mPlayer.mConfirmDeath = false;
                 mPlayer.mDeathSprite.Reset();
                 mPlayer.mState = Player.State.RUN;
@@ -1178,13 +1178,13 @@ namespace Crossfire
                     mPlayer.mBoundingBoxTop.Intersect(mArmorUpList[i].mBoundingBox))
                 {
                     mArmorUpList[i].mIsPickedUp = true;
-                    if (mPlayer.mHealth < 20)
+                    if (mPlayer.mHealth < Player.mHealthDefault)
                     {
                         mPlayer.mHealth += 5;
                         SoundManager.PlaySFX("Health_Pickup");
-                        if (mPlayer.mHealth > 20)
+                        if (mPlayer.mHealth > Player.mHealthDefault)
                         {
-                            mPlayer.mHealth = 20;
+                            mPlayer.mHealth = Player.mHealthDefault;
                         }
                     }
                 }

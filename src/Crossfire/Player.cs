@@ -55,7 +55,7 @@ namespace Crossfire
         /// frame rate.
         /// </summary>
         float mJumpSpeed = mJumpSpeedDefault, mGravity = 0.981f;
-        public int mHealth = 20;
+        public int mHealth = mHealthDefault;
         /// <summary>
         /// Static, so every Player shares these slot key flags. Each flag is cleared again in the
         /// same frame it is used.
@@ -418,7 +418,7 @@ namespace Crossfire
                             mResurrectAppliedSprite.Update(gameTime);
                             
                             Game1.mGameOver = false;
-                            Level.mScrollingSpeed = 250;
+                            Level.mScrollingSpeed = Level.mScrollingSpeedDefault;
                             mHealth = mHealthDefault / 2;
                             SoundManager.PlaySFX("Resurrection");
                             Level.mResurrectionUsed += 1;

@@ -153,9 +153,9 @@ namespace Crossfire
                 }
                 else
                 {
-                    // Hard-coded normal speed; any other base speed in the level would be
+                    // The default speed; any other base speed in the level would be
                     // overwritten when the effect ends.
-                    Level.mScrollingSpeed = 250;
+                    Level.mScrollingSpeed = Level.mScrollingSpeedDefault;
                     Level.mPlayer.mSuperSpeeed = false;
                     // Reset so a later activation gets the full duration again.
                     mPowerUpEffectTimer = 0.0f;
