@@ -67,7 +67,7 @@ namespace Crossfire
         {
             // Depth falls as Y grows on a 720 px screen, e.g. Y=360 gives 0.5, so lower objects
             // draw in front.
-            mBarbedWireSprite.Depth = 1.0f - (mPosition.Y / 720.0f); mBarbedWireDamagedSprite.Depth = 1.0f - (mPosition.Y / 720.0f);
+            mBarbedWireSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT); mBarbedWireDamagedSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
 
             if (mDurability > 0)
                 mBarbedWireSprite.Draw(mPosition);

@@ -252,12 +252,12 @@ namespace Crossfire
             {
                 // Depth falls as Y grows across a 720-pixel screen, e.g. Y = 360 gives 0.5, so
                 // lower trucks draw in front of higher ones.
-                mJeepSprite.Depth = 1 - mPosition.Y / 720;
+                mJeepSprite.Depth = 1 - mPosition.Y / Game1.SCREEN_HEIGHT;
                 mJeepSprite.Draw(mPosition);
             }
             else if (mState == State.DEATH)
             {
-                mDeathSprite.Depth = 1 - mPosition.Y/720;
+                mDeathSprite.Depth = 1 - mPosition.Y/Game1.SCREEN_HEIGHT;
                 mDeathSprite.Draw(mPosition);
             }
         }

@@ -98,8 +98,8 @@ namespace Crossfire
         /// Three skill slots shared by the HUD and pickup code. mSkillSlotArray[i] marks slot i as
         /// filled, and mSkillIsResurrection[i] marks that slot's skill as a resurrection.
         /// </summary>
-        public static bool[] mSkillSlotArray = new bool[3];
-        public static bool[] mSkillIsResurrection = new bool[3];
+        public static bool[] mSkillSlotArray = new bool[Player.mMaxNumberOfSkill];
+        public static bool[] mSkillIsResurrection = new bool[Player.mMaxNumberOfSkill];
 
         //Motorcycle Spawning
         public int mMaxMotorcycleCount = 4;
@@ -445,7 +445,7 @@ namespace Crossfire
                     mArmorUpList[i].mIsToBeDestroyed = true;
                 }
 
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < Player.mMaxNumberOfSkill; i++)
                 {
                     mSkillSlotArray[i] = false;
                     mSkillIsResurrection[i] = false;
@@ -460,7 +460,7 @@ namespace Crossfire
                     mDecoObjectList[i].mIsToBeDestroyed = true;
                 }
 
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < Player.mMaxNumberOfSkill; i++)
                     mSkillSlotArray[i] = false;
 
                 // These run here so objects flagged above leave their lists during this same reset
@@ -1090,9 +1090,9 @@ namespace Crossfire
 
                     // With a free slot, the skill goes into the lowest empty slot. Inserting at
                     // that slot index keeps list order matching slot order.
-                    if (mPlayer.mPowerUpList.Count < 3)
+                    if (mPlayer.mPowerUpList.Count < Player.mMaxNumberOfSkill)
                     {
-                        for (int j = 0; j < 3; j++)
+                        for (int j = 0; j < Player.mMaxNumberOfSkill; j++)
                         {
                             if (!mSkillSlotArray[j])
                             {
@@ -1451,7 +1451,7 @@ namespace Crossfire
         /// </summary>
         public static bool CheckInTheScreen(Vector2 position)
         {
-            if (position.X > 0 && position.X < 1100 && position.Y > 0 && position.Y < 720)
+            if (position.X > 0 && position.X < Game1.SCREEN_WIDTH && position.Y > 0 && position.Y < Game1.SCREEN_HEIGHT)
             {
                 return true;
             }
@@ -1526,7 +1526,7 @@ namespace Crossfire
                 int randomNumber = Game1.mRandom.Next(0, 5);
                 // Y 740 is just below the 720-pixel screen, so pickups scroll into view. X 60 to
                 // 1039 keeps them inside the play area.
-                Vector2 spawnPosition = new Vector2(Game1.mRandom.Next(60, 1040), 740);
+                Vector2 spawnPosition = new Vector2(Game1.mRandom.Next(Game1.BOUNDARY_LEFT, Game1.BOUNDARY_RIGHT), 740);
 
                 if (randomNumber == 0)
                 {
@@ -1576,7 +1576,7 @@ namespace Crossfire
             if ((mSpawnArmorUpDelayTimer > (mSpawnArmorUpDelayDuration + (Game1.mRandom.Next() % 5))) && mArmorUpList.Count < mCurrentArmorUpLimit && mEnableSpawnArmorUp == true)
             {
 
-                Vector2 spawnPosition = new Vector2(Game1.mRandom.Next(60, 1040), 740);
+                Vector2 spawnPosition = new Vector2(Game1.mRandom.Next(Game1.BOUNDARY_LEFT, Game1.BOUNDARY_RIGHT), 740);
 
                 ArmorUp mArmorUp = new ArmorUp();
                 mArmorUp.LoadContent();
@@ -1827,31 +1827,31 @@ namespace Crossfire
             mDecoObject= new DecoObject();
             mDecoObject.mType = (DecoObject.Type)Game1.mRandom.Next(0, 5);
             mDecoObject.LoadContent();
-            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, 1100), Game1.mRandom.Next(0, 720));
+            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, Game1.SCREEN_WIDTH), Game1.mRandom.Next(0, Game1.SCREEN_HEIGHT));
             mDecoObjectList.Add(mDecoObject);
 
             mDecoObject = new DecoObject();
             mDecoObject.mType = (DecoObject.Type)Game1.mRandom.Next(0, 5);
             mDecoObject.LoadContent();
-            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, 1100), Game1.mRandom.Next(0, 720));
+            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, Game1.SCREEN_WIDTH), Game1.mRandom.Next(0, Game1.SCREEN_HEIGHT));
             mDecoObjectList.Add(mDecoObject);
 
             mDecoObject = new DecoObject();
             mDecoObject.mType = (DecoObject.Type)Game1.mRandom.Next(0, 5);
             mDecoObject.LoadContent();
-            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, 1100), Game1.mRandom.Next(0, 720));
+            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, Game1.SCREEN_WIDTH), Game1.mRandom.Next(0, Game1.SCREEN_HEIGHT));
             mDecoObjectList.Add(mDecoObject);
 
             mDecoObject = new DecoObject();
             mDecoObject.mType = (DecoObject.Type)Game1.mRandom.Next(0, 5);
             mDecoObject.LoadContent();
-            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, 1100), Game1.mRandom.Next(0, 720));
+            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, Game1.SCREEN_WIDTH), Game1.mRandom.Next(0, Game1.SCREEN_HEIGHT));
             mDecoObjectList.Add(mDecoObject);
 
             mDecoObject = new DecoObject();
             mDecoObject.mType = (DecoObject.Type)Game1.mRandom.Next(0, 5);
             mDecoObject.LoadContent();
-            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, 1100), Game1.mRandom.Next(0, 720));
+            mDecoObject.mPosition = new Vector2(Game1.mRandom.Next(0, Game1.SCREEN_WIDTH), Game1.mRandom.Next(0, Game1.SCREEN_HEIGHT));
             mDecoObjectList.Add(mDecoObject);
         }
 

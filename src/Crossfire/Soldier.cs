@@ -545,32 +545,32 @@ namespace Crossfire
             if (mState == State.RUN)
             {
                 // Depth falls as Y rises across a 720-tall view, so lower soldiers draw in front.
-                mRunSprite.Depth = 1.0f - (mPosition.Y / 720f);
+                mRunSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                 mRunSprite.Draw(mPosition);
 
             }
             else if (mState == State.SHOOT)
             {
-                mShootSprite.Depth = 1.0f - (mPosition.Y / 720f);
+                mShootSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
 
                 mShootSprite.Draw(mPosition);
             }
             else if (mState == State.STOPPED)
             {
-                mStoppedSprite.Depth = 1.0f - (mPosition.Y / 720f);
+                mStoppedSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
 
                 mStoppedSprite.Draw(mPosition);
 
             }
             else if (mState == State.FALL)
             {
-                mFallSprite.Depth = 1.0f - (mPosition.Y / 720f);
+                mFallSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
 
                 mFallSprite.Draw(mPosition);
             }
             else if (mState == State.DEATH)
             {
-                mDeathSprite.Depth = 1.0f - (mPosition.Y / 720f);
+                mDeathSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
 
                 mDeathSprite.Draw(mPosition);
             }
