@@ -265,17 +265,17 @@ namespace Crossfire
             {
                 // Lower bikes get a smaller depth: Y 0 gives 1 and Y 720 gives 0, assuming a
                 // 720-pixel-high view.
-                mMotorcycleSprite.Depth = 1 - (mPosition.Y / 720f);
+                mMotorcycleSprite.Depth = 1 - (mPosition.Y / Game1.SCREEN_HEIGHT);
                 mMotorcycleSprite.Draw(mPosition); // Draw driving animation
             }
             else if (mState == State.SHOOT)
             {
-                mShootSprite.Depth = 1 - (mPosition.Y / 720f);
+                mShootSprite.Depth = 1 - (mPosition.Y / Game1.SCREEN_HEIGHT);
                 mShootSprite.Draw(mPosition); // Draw shooting animation
             }
             else if (mState == State.DEATH)
             {
-                mDeathSprite.Depth = 1 - (mPosition.Y / 720f);
+                mDeathSprite.Depth = 1 - (mPosition.Y / Game1.SCREEN_HEIGHT);
                 mDeathSprite.Draw(mPosition); // Draw death animation
             }
         }

@@ -796,7 +796,7 @@ namespace Crossfire
                     }
                     // Lower on screen means a smaller depth. Example: Y 360 gives 0.5, and the
                     // clamp range 100 to 700 gives about 0.86 to 0.03.
-                    mRunSprite.Depth = 1.0f - (mPosition.Y / 720.0f);
+                    mRunSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                     mRunSprite.Draw(mPosition);
                 }
                 else if (mHealthState == HealthState.UNIFORM)
@@ -809,7 +809,7 @@ namespace Crossfire
                     {
                         mRunSpriteUniform.Color = Color.White;
                     }
-                    mRunSpriteUniform.Depth = 1.0f - (mPosition.Y / 720.0f);
+                    mRunSpriteUniform.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                     mRunSpriteUniform.Draw(mPosition);
                 }
             }
@@ -825,7 +825,7 @@ namespace Crossfire
                     {
                         mJumpSprite.Color = Color.White;
                     }
-                    mJumpSprite.Depth = 1.0f - (mPosition.Y / 720.0f);
+                    mJumpSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                     mJumpSprite.Draw(mPosition);
                 }
                 else if (mHealthState == HealthState.UNIFORM)
@@ -838,7 +838,7 @@ namespace Crossfire
                     {
                         mJumpSpriteUniform.Color = Color.White;
                     }
-                    mJumpSpriteUniform.Depth = 1.0f - (mPosition.Y / 720.0f);
+                    mJumpSpriteUniform.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                     mJumpSpriteUniform.Draw(mPosition);
 
                 }
@@ -855,7 +855,7 @@ namespace Crossfire
                     {
                         mFallBoxerSprite.Color = Color.White;
                     }
-                    mFallBoxerSprite.Depth = 1.0f - (mPosition.Y / 720.0f);
+                    mFallBoxerSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                     mFallBoxerSprite.Draw(mPosition);
                 }
                 else if (mHealthState == HealthState.UNIFORM)
@@ -868,7 +868,7 @@ namespace Crossfire
                     {
                         mFallUniformSprite.Color = Color.White;
                     }
-                    mFallUniformSprite.Depth = 1.0f - (mPosition.Y / 720.0f);
+                    mFallUniformSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                     mFallUniformSprite.Draw(mPosition);
                 }
             }
@@ -887,7 +887,7 @@ namespace Crossfire
                 }
                 else
                 {
-                    mDeathSprite.Depth = 1.0f - (mPosition.Y / 720.0f);
+                    mDeathSprite.Depth = 1.0f - (mPosition.Y / Game1.SCREEN_HEIGHT);
                     mDeathSprite.Draw(mPosition);
                 }
             }
