@@ -318,7 +318,7 @@ namespace Crossfire
             if (mState == State.DEATH)
             {
                 bool ResurrectionUsed = false;
-                bool keyIsDown = false;
+                bool slotCleared = false;
 
                 Level.mScrollingSpeed = 0;
                 mDeathSprite.Update(gameTime);
@@ -357,7 +357,7 @@ namespace Crossfire
                         {
                             // With two stored power-ups, the first resurrection in list order is
                             // removed. The loop below clears only the first slot flagged as
-                            // resurrection; keyIsDown keeps it to one.
+                            // resurrection; slotCleared keeps it to one.
                             if (mPowerUpList[0].mType == PowerUp.Type.RESURRECTION)
                             {
                                 mPowerUpList.Remove(mPowerUpList[0]);
@@ -370,11 +370,11 @@ namespace Crossfire
                             for (int i = 0; i < mMaxNumberOfSkill; i++)
                             {
                                 if (Level.mSkillIsResurrection[i] &&
-                                    Level.mSkillSlotArray[i] && !keyIsDown)
+                                    Level.mSkillSlotArray[i] && !slotCleared)
                                 {
                                     Level.mSkillIsResurrection[i] = false;
                                     Level.mSkillSlotArray[i] = false;
-                                    keyIsDown = true;
+                                    slotCleared = true;
                                 }
                             }
                             mResurrect = true;
@@ -385,7 +385,7 @@ namespace Crossfire
                             int resSlot = 0;
 
                             // With three stored power-ups, list index and slot index line up.
-                            // resFound keeps the first resurrection, and keyIsDown limits clearing
+                            // resFound keeps the first resurrection, and slotCleared limits clearing
                             // to one slot.
                             for (int i = 0; i < mMaxNumberOfSkill; i++)
                             {
@@ -395,11 +395,11 @@ namespace Crossfire
                                     resFound = true;
                                 }
                                 if (Level.mSkillIsResurrection[i] &&
-                                    Level.mSkillSlotArray[i] && !keyIsDown)
+                                    Level.mSkillSlotArray[i] && !slotCleared)
                                 {
                                     Level.mSkillIsResurrection[i] = false;
                                     Level.mSkillSlotArray[i] = false;
-                                    keyIsDown = true;
+                                    slotCleared = true;
                                 }
                             }
 
