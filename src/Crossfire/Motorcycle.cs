@@ -225,7 +225,6 @@ namespace Crossfire
 
                 Bullet bullet = new Bullet(); // Shoot a bullet
 
-                bullet = new Bullet();
                 bullet.LoadContent();
                 // Vector2 is a struct, so the bullet gets its own copy of the gun position.
                 bullet.mPosition = mGunPosition;
