@@ -1154,7 +1154,7 @@ namespace Crossfire
                 mHasRandomizedTipsOnce = true;
                 // The branches below cover 0 to 20, one per tip. mNumberOfTips must stay equal to
                 // the number of branches.
-                randomNumber = (int)Game1.mRandom.Next(0, mNumberOfTips);
+                randomNumber = Game1.mRandom.Next(0, mNumberOfTips);
             }
 
             mCurrentTipsNumber = randomNumber;
