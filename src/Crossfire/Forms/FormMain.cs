@@ -127,9 +127,9 @@ namespace Crossfire.Forms
 
             // Bit 24 of a key message's lParam is the Windows extended-key flag. The remap below
             // runs only when it is clear and no modifier is held.
-            bool isNumPad = ((msg.LParam.ToInt32() >> 24) & 0x01) != 0;
+            bool isExtendedKey = ((msg.LParam.ToInt32() >> 24) & 0x01) != 0;
 
-            if ((keyData & Keys.Modifiers) == 0 && !isNumPad)
+            if ((keyData & Keys.Modifiers) == 0 && !isExtendedKey)
             {
                 switch (keyData)
                 {
@@ -437,9 +437,6 @@ namespace Crossfire.Forms
                 return false;
             }
 
-            // Less typing
-            var l = location;
-
             // The file is checked before anything is torn down, so a missing file leaves the
             // current layout on screen.
             if (!File.Exists(filename))
@@ -448,7 +445,7 @@ namespace Crossfire.Forms
             }
 
             // Only a repeated Global load is skipped. Character and custom layouts always reload.
-            if (!force && l == LayoutLocations.Global && _CurrentLayout == LayoutLocations.Global)
+            if (!force && location == LayoutLocations.Global && _CurrentLayout == LayoutLocations.Global)
             {
                 // We are already showing the correct layout - no need to do it again
                 return true;
@@ -506,7 +503,7 @@ namespace Crossfire.Forms
         /// </summary>
         private IDockContent DeserializeContent(string persistString)
         {
-            int s = persistString.IndexOf(':');
+            int s = persistString.IndexOf(GameWindowBase.PersistSeparator);
             string gwName = persistString;
             string gwSettings = string.Empty;
 
@@ -996,10 +993,9 @@ namespace Crossfire.Forms
             statusStrip1.UIThread(() =>
             {
                 // Line breaks become spaces so the message fits the single-line status label.
-                var s = e.Message.
+                slblMessages.Text = e.Message.
                     Replace('\r', ' ')
                     .Replace('\n', ' ');
-                slblMessages.Text = s;
             });
         }
 

@@ -121,11 +121,10 @@ namespace Crossfire.Forms
             // navigation keys (arrows, Home, Insert and so on) set it, while the same keys on the
             // keypad with Num Lock off leave it clear, so a zero here means the key came from the
             // keypad.
-            var key = (msg.LParam.ToInt32() >> 24) & 1;
-            var isNum = key != 0;
+            var isExtendedKey = ((msg.LParam.ToInt32() >> 24) & 1) != 0;
 
             //  Handle Keypad being sent as other keys if num lock is off
-            if ((keyData & Keys.Modifiers) == 0 && !isNum)
+            if ((keyData & Keys.Modifiers) == 0 && !isExtendedKey)
                 switch (keyData)
                 {
                     // These keys are listed on purpose and left unchanged, so they never fall into
@@ -570,7 +569,7 @@ namespace Crossfire.Forms
             // separator.
             return string.IsNullOrWhiteSpace(custom)
                 ? Name
-                : $"{Name}{':'}{custom}";
+                : $"{Name}{PersistSeparator}{custom}";
         }
 
         public virtual string SaveCustomLayout() => string.Empty;

@@ -190,11 +190,11 @@ namespace Crossfire.GameWindows
 			// Bit 24 of a key message's LParam is the extended-key flag. Arrow and navigation keys
 			// on the separate cluster set it, and the same keys on the numeric keypad with NumLock
 			// off do not.
-			bool isNumPad = (msg.LParam.ToInt32() >> 24 & 1) != 0;
+			bool isExtendedKey = (msg.LParam.ToInt32() >> 24 & 1) != 0;
 
 			// Only unmodified keypad navigation keys are rewritten. Keys carrying Shift, Ctrl or
 			// Alt, and extended-cluster keys, pass through with their own codes.
-			if ((keyData & Keys.Modifiers) == Keys.None && !isNumPad)
+			if ((keyData & Keys.Modifiers) == Keys.None && !isExtendedKey)
 			{
 				switch (keyData)
 				{
