@@ -991,7 +991,7 @@ namespace Crossfire.Forms
 
             // Only the button that just became checked updates the filter. The CheckedChanged from
             // the button being unchecked is ignored.
-            CurrentVisibility = FlagVisibility[sender as ToolStripRadioButton];
+            CurrentVisibility = FlagVisibility[rb];
             Refilter();
         }
 

@@ -342,11 +342,11 @@ namespace Crossfire.Forms
             switch (e.SettingName)
             {
                 case nameof(gsInterface.BackgroundColour):
-                    rtbMessages.BackColor = (Color)gsInterface.BackgroundColour;
-                    txtMessage.BackColor = (Color)gsInterface.BackgroundColour;
+                    rtbMessages.BackColor = gsInterface.BackgroundColour;
+                    txtMessage.BackColor = gsInterface.BackgroundColour;
                     break;
                 case nameof(gsInterface.ForegroundColour):
-                    txtMessage.ForeColor = (Color)gsInterface.ForegroundColour;
+                    txtMessage.ForeColor = gsInterface.ForegroundColour;
                     break;
                 case nameof(gsInterface.Font):
                     txtMessage.Font = gsInterface.Font;

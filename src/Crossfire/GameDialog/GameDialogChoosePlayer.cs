@@ -141,7 +141,7 @@ namespace Crossfire.GameDialog
             // The face may not be loaded yet; the callback repaints the list once the image
             // arrives, so a first paint without a portrait is expected.
             var face = gameInstance.FaceManager.GetFace(
-                (int)character.FaceNumber,
+                character.FaceNumber,
                 img =>
                 {
                     lbPlayerList.Invalidate();
@@ -264,11 +264,9 @@ namespace Crossfire.GameDialog
 
         private void btnNewCharacter_Click(object sender, EventArgs e)
         {
-            int loginMethod = gameInstance.LoginMethod;
-
             // A LoginMethod of 1 or below creates the character at once with just a name and the
             // account password; higher values open the full creation dialog.
-            if (loginMethod <= 1) // create new character now
+            if (gameInstance.LoginMethod <= 1) // create new character now
             {
                 var characterName = FormPromptString.PromptString(this, "Username");
                 if (string.IsNullOrWhiteSpace(characterName)) return;

@@ -65,7 +65,7 @@ namespace Crossfire.GameWindows.DebugWindows
 			// The image area is twice the row height. With the 60-pixel item height that gives a
 			// 120x60 box, and the image is scaled to fit inside it, keeping its aspect and aligned
 			// to the middle left.
-			int imagewidth = (int) (e.Bounds.Height * 2);
+			int imagewidth = e.Bounds.Height * 2;
 
 			Rectangle imageRect = new Rectangle(e.Bounds.X, e.Bounds.Y, imagewidth, e.Bounds.Height);
 			Rectangle textRect = new Rectangle(e.Bounds.X + imageRect.Width, e.Bounds.Y , e.Bounds.Width - imageRect.Width, e.Bounds.Height);

@@ -1488,7 +1488,7 @@ namespace Crossfire.GameWindows.Inventory
                 return;
             }
 
-            this.CurrentVisibility = this.FlagVisibility[sender as ToolStripRadioButton];
+            this.CurrentVisibility = this.FlagVisibility[rb];
 
             this.Refilter();
         }

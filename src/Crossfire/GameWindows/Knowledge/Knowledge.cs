@@ -348,14 +348,13 @@ namespace Crossfire.GameWindows.Knowledge
 			var type = gameInstance.Info.KnowledgeInfos.FirstOrDefault(x => x.Type == knowledge.Type)?.Name ?? knowledge.Type;
 			var text = String.Format("{0} ({1})", knowledge.Title, type);
 
-			var UnselectedBackColor = e.ForeColor;
 			if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 			{
 				e.Graphics.DrawString(text, e.Font, SystemBrushes.HighlightText, textBounds, sfText);
 			}
 			else
 			{
-				using (var brush = new SolidBrush(UnselectedBackColor))
+				using (var brush = new SolidBrush(e.ForeColor))
 				{
 					e.Graphics.DrawString(text, e.Font, brush, textBounds, sfText);
 				}

@@ -461,7 +461,7 @@ namespace Crossfire.GameWindows.Quests
                     break;
                 case nameof(InterfaceSettings.Theme):
                     DockPanel.Theme.ApplyTo(toolStrip1);
-                    DockPanel.Theme.ApplyTo(_treeViewActionHelper.ActionMenu as ToolStrip);
+                    DockPanel.Theme.ApplyTo(_treeViewActionHelper.ActionMenu);
                     break;
             }
         }
