@@ -214,7 +214,7 @@ namespace Crossfire
                         Logger.Warning("Setup: Wanted LoginMethod {0}, Server using {1}", this.LoginMethod, SetLoginMethod);
                     }
 
-                    if (SetLoginMethod == 0) //Legacy, Login via addme
+                    if (SetLoginMethod == LoginMethods.Default) //Legacy, Login via addme
                     {
                         //Fire off an addme, everythign else will happen based on that.
                         Connection.SendMessage("addme");

@@ -19,7 +19,7 @@ namespace Crossfire.GameWindows.MiniMap
         public static bool DimFogOfWar { get; set; } = false; // this is the gray fog of war effect in your wake
         public static int SingleTileWidth { get; set; } = 32; // this is assumed pixel width of a single tile image
         public static int SingleTileHeight { get; set; } = 32; // this is assumed pixel height of a single tile image
-        public static bool[] HideMapLayer { get; set; } = new bool[10]; // map layer filtering flags
+        public static bool[] HideMapLayer { get; set; } = new bool[CrossfireCore.ServerConfig.Map.MAP_LAYERS]; // map layer filtering flags
         public static bool DrawTileRects { get; set; } = false; // whether to draw red rectangles around every tile
         public static bool DrawTileXY { get; set; } = false; // whether to draw red coordinates around the middle of tile
 
@@ -70,7 +70,7 @@ namespace Crossfire.GameWindows.MiniMap
                 g.PixelOffsetMode = PixelOffsetMode.Half;
 
                 // draws faces of map in 10 layers
-                for (int mapLayer = 0; mapLayer < 10; mapLayer++)
+                for (int mapLayer = 0; mapLayer < CrossfireCore.ServerConfig.Map.MAP_LAYERS; mapLayer++)
                 {
                     // HideMapLayer is indexed 0 to 9, so it must hold at least 10 entries or this
                     // throws.
@@ -126,13 +126,13 @@ namespace Crossfire.GameWindows.MiniMap
                                     // a 96x64 image with 32 px tiles spans 3 columns and 2 rows,
                                     // anchored at this cell's bottom right, so it extends up and
                                     // left.
-                                    int spriteSheetLayers = (int)Math.Max(1, tileImage.Width / (decimal)SingleTileWidth);
+                                    int spriteSheetColumns = (int)Math.Max(1, tileImage.Width / (decimal)SingleTileWidth);
                                     int spriteSheetRows = (int)Math.Max(1, tileImage.Height / (decimal)SingleTileHeight);
 
                                     Rectangle tileRect = new Rectangle(
-                                            (ox + 1 - spriteSheetLayers) * tilepx_width + mapInBounds.X,
+                                            (ox + 1 - spriteSheetColumns) * tilepx_width + mapInBounds.X,
                                             (oy + 1 - spriteSheetRows) * tilepx_height + mapInBounds.Y,
-                                            tilepx_width * spriteSheetLayers,
+                                            tilepx_width * spriteSheetColumns,
                                             tilepx_height * spriteSheetRows
                                             );
 

@@ -15,7 +15,7 @@ namespace Crossfire.GameWindows.Notes
 
         [TypeConverter(typeof(EnumDescriptionConverter))]
         [DefaultValue(ToolbarDisplayStyles.Both)]
-        [SortedCategory("Game Window Toolbars", 7)]
+        [SortedCategory(CategoryGameWindowName, CategoryGameWindow)]
         [DisplayName("Notes Toolbar")]
         [Description("Display style of Notes toolbar buttons")]
         public ToolbarDisplayStyles NotesToolbar
