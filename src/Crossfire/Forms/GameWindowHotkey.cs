@@ -105,7 +105,7 @@ namespace Crossfire.Forms
 
                     tls.SetCellPosition(tsb, new TableLayoutPanelCellPosition(c, r));
 
-                    tls.RowStyles.Add(new ColumnStyle(SizeType.Percent, 100.0f));
+                    tls.RowStyles.Add(new RowStyle(SizeType.Percent, 100.0f));
 
                     _HotkeyButtons.Add(tsb);
 
